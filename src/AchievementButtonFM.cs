@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Menu button that opens the achievement screen.
+/// </summary>
+public class AchievementButtonFM : MonoBehaviour, IPointerClickHandler
+{
+	bool _clicked;
+	
+	void OnDisable()
+	{
+		_clicked = false;
+		StopAllCoroutines();
+	}
+	
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if(!_clicked)
+		{
+			_clicked = true;
+			StartCoroutine("click");
+		}
+	}
+	
+	IEnumerator click()
+	{
+		_clicked = true;
+		
+		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
+		// Setting State to None first makes Escape's CommandBack do nothing during the delay.
+		StatePlayer.FrontManager.State = FrontMenuState.None;
+
+        yield return new WaitForSeconds(0.17f);
+
+		StatePlayer.FrontManager.ShowAchievement();
+		
+		_clicked = false;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AgentNameMM : MonoBehaviour 
+{
+    public void Set(AgentData data)
+    {
+        gameObject.GetComponent<Text>().text = data.FullName;
+    }
+}

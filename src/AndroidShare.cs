@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component; it adds no behaviour.
+/// </summary>
+public class AndroidShare : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

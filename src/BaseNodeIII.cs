@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base type for every mission scene node.
+/// </summary>
+public class BaseNodeIII : MonoBehaviour
+{
+	
+}

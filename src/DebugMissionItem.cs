@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using System;
+
+/// <summary>
+/// One mission slot in the debug panel. It clamps the typed index and shows that mission's title.
+/// </summary>
+public class DebugMissionItem : MonoBehaviour
+{
+    public int MissionOrder;
+    public Text MissionTitle;
+
+    InputField _inputfield;
+
+    void Awake()
+    {
+        _inputfield = GetComponent<InputField>();
+    }
+
+    public void UpdateValue()
+    {
+        if (_inputfield == null)
+            _inputfield = GetComponent<InputField>();
+
+        // Throws on non-numeric or empty text.
+        int newvalue = Convert.ToInt32(_inputfield.text);
+
+        // Clamps to 0..Count-1. For example, with 5 missions an entry of 9 becomes 4.
+        newvalue = Mathf.Clamp(newvalue, 0, PlayerData.MissionListII.AllMissions.Count - 1);
+
+        MissionOrder = newvalue;
+
+        _inputfield.text = "" + newvalue;
+
+        MissionTitle.text = PlayerData.MissionListII.AllMissions[newvalue].Title;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ItemBehaviour : MonoBehaviour {
+	
+	public ItemData Data;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WarningMoneyHome : MonoBehaviour
+{
+	public Text WarningText;
+
+	void OnEnable()
+	{
+		// Weeks left = 4 - GameOverCount, clamped to 0..4; a count of 3 gives "1 Week Left".
+		int gameover = 4 - PlayerData.GameOverCount;
+		gameover = Mathf.Clamp(gameover, 0, 4);
+		WarningText.text = "" + gameover;
+
+		if(gameover > 1)
+		{
+			WarningText.text += " Weeks Left";
+		}
+		else
+		{
+			WarningText.text += " Week Left";
+		}
+	}
+}
