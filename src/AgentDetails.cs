@@ -139,7 +139,7 @@ public class AgentDetails : MonoBehaviour
 
             // The level-up tutorial fires only while unplayed, for an agent below the level cap
             // holding enough experience to level.
-            if (PlayerData.TutorialData[TutorialType.LevelUp].Status == TutorialStatus.Unplayed
+            if (PlayerData.TutorialData[TutorialType.LevelUp].Status == TutorialDataStatus.Unplayed
                 && AgentList[Selected].Level < PlayerData.Settings.AgentLevelCap 
                 && AgentList[Selected].Exp >= AgentList[Selected].NextExp)
             {

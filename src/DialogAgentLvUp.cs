@@ -61,13 +61,13 @@ public class DialogAgentLvUp : MonoBehaviour
                 StealthAmt.text = "+" + (a.Stat.Stealth - oldStealth);
                 LethalityAmt.text = "+" + (a.Stat.Lethality - oldLethality);
                 StatePlayer.MainMenuManager.CanvasOver.Money.UpdateText();
-                // Only a not-yet-completed FAA is updated, and the notice shows only if this
+                // Only a locked The47 is updated, and the notice shows only if this
                 // update completes it.
-                if ((int)PlayerData.AchievementManager.Achievements[(int)AchievementType.FAA].Status ==
-                             (int)StatusType.NotCompleted)
+                if (PlayerData.AchievementManager.Achievements[AchID.The47].Status ==
+                             AchievementStatus.Locked)
                 {
-                    PlayerData.AchievementManager.UpdateAchievement((int)AchievementType.FAA);
-                    if (PlayerData.AchievementManager.Achievements[(int)AchievementType.FAA].Completed)
+                    PlayerData.AchievementManager.UpdateAchievement(AchID.The47);
+                    if (PlayerData.AchievementManager.Achievements[AchID.The47].Completed)
                     {
                         StatePlayer.AchievementNotification.ShowAchievements();
                     }

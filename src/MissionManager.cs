@@ -134,7 +134,7 @@ public class MissionManager : MonoBehaviour {
 	protected void playendnode(){
 		EndNodeIII node= _currentnodes[0].GetComponent<EndNodeIII>();
 		
-		if(node.Type==EndNodeType.Success){
+		if(node.Type==EndNodeTypeII.MissionSuccess){
 			MissionSuccess();
 		}else{
 			MissionFailed();				

@@ -151,5 +151,6 @@ public enum DialogState {
 	Playing,
 	KeepShowing,
 	Waiting,
-	Finished
+	Finished,
+	Opening
 }

@@ -28,9 +28,9 @@ public class VacationButtonHome : MonoBehaviour,
 
 	void OnEnable()
 	{
-		// Disabled only while tutorial entry 3 is locked and no main mission is active; either
+		// Disabled only while tutorial entry 3 is unplayed and no main mission is active; either
 		// condition alone enables the button.
-		if(PlayerData.TutorialData[3].Status == TutorialStatus.Locked && PlayerData.MainMissionManager.ActiveMission <= 0)
+		if(PlayerData.TutorialData[3].Status == TutorialDataStatus.Unplayed && PlayerData.MainMissionManager.ActiveMission <= 0)
 		{
 			_enable = false;
 			_image.color = ColorDisabled;

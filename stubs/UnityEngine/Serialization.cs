@@ -26,7 +26,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component)
                  && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly
                         && !f.Name.Contains("<") && IsSerializable(f.FieldType))
                         list.Add(f);
             return _fields[type] = list.ToArray();
