@@ -37,6 +37,8 @@ public static partial class Scenes
     {
         FrontMenuManager menu = Add<FrontMenuManager>("FrontMenu");
         AchievementNotification();
+        menu.DimObject = Add<FrontDimObj>("Dim", menu).transform;
+        menu.ButtonBack = Button<ButtonBackFM>("Back", menu, "BACK").transform;
         Fill(menu);
         Label(menu.LoadingObject, "LOADING");
 
@@ -55,11 +57,7 @@ public static partial class Scenes
         ShowDevCanvasButton dev = Add<ShowDevCanvasButton>("DevButton", front);
         dev.DevCanvas = DevCanvas(resume.transform);
 
-        menu.DimObject = Add<FrontDimObj>("Dim", menu).transform;
-        menu.ButtonBack = Button<ButtonBackFM>("Back", menu, "BACK").transform;
-
         DialogFront dialog = menu.Dialog;
-        Fill(menu);
         Button<YewNewGameButtonFM>("Yes", dialog.ContentNewGame, "YES");
         Button<CloseDialogButtonFM>("No", dialog.ContentNewGame, "NO");
         Button<YesExitButtonFM>("Yes", dialog.ContentExit, "YES");

@@ -142,7 +142,30 @@ namespace UnityEngine
             RefreshTree(go.transform);
         }
 
+        /// <summary>What became active is woken all together first, then enabled, so a parent's
+        /// OnEnable finds its children awake.</summary>
         private static void RefreshTree(Transform t)
+        {
+            AwakeTree(t);
+            EnableTree(t);
+        }
+
+        private static void AwakeTree(Transform t)
+        {
+            GameObject go = t.gameObject;
+            if (go.Destroyed || !go.activeInHierarchy) return;
+            foreach (Component c in go.Components.ToArray())
+            {
+                if (c is Behaviour b && !b.Destroyed && !b.Awoken && go.activeInHierarchy)
+                {
+                    b.Awoken = true;
+                    Send(b, "Awake");
+                }
+            }
+            foreach (Transform child in t.Children.ToArray()) AwakeTree(child);
+        }
+
+        private static void EnableTree(Transform t)
         {
             GameObject go = t.gameObject;
             if (go.Destroyed) return;
@@ -152,12 +175,7 @@ namespace UnityEngine
                 if (b == null || b.Destroyed) continue;
                 if (go.activeInHierarchy)
                 {
-                    if (!b.Awoken)
-                    {
-                        b.Awoken = true;
-                        Send(b, "Awake");
-                        if (!go.activeInHierarchy) return;
-                    }
+                    if (!b.Awoken) continue;
                     if (b.enabled && !b.Enabled)
                     {
                         b.Enabled = true;

@@ -1,6 +1,6 @@
 // Stand-in for what a scene file holds: after a host builder has made a scene's root objects,
 // every empty serialized reference is filled as a scene would have it. A field whose type is a
-// component of an ancestor points at that ancestor; a template for Instantiate (TItem,
+// component (other than a transform) of an ancestor points at that ancestor; a template for Instantiate (TItem,
 // TProgressNode) becomes a prefab-like object outside the scene; any other component, GameObject
 // or list of components gets new child objects named after the field. An object also gets the
 // engine components its own class asks of itself with GetComponent<T>().
@@ -88,7 +88,7 @@ namespace UnityEngine
                 FillTree(template.transform);
                 return made;
             }
-            if (type != typeof(GameObject))
+            if (!typeof(Transform).IsAssignableFrom(type) && type != typeof(GameObject))
                 for (Transform a = owner.transform.parent; a != null; a = a.parent)
                     foreach (Component c in a.gameObject.Components)
                         if (type.IsInstanceOfType(c)) return c;
