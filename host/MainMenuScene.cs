@@ -75,7 +75,6 @@ public static partial class Scenes
         AchievementNotification();
         MenuTutorials(menu, agents, missions, funds, vacation, recruit, promote, start);
         DebugManager debug = Add<DebugManager>("Debug");
-        debug.DebugDialog = Text("Scenes/DebugDialog");
 
         CanvasDialog dialogs = menu.CanvasDialog;
         Hide(bar.BackButton, bar.ShareButton,

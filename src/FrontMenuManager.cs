@@ -128,8 +128,8 @@ public class FrontMenuManager : MonoBehaviour
 	}
 
     /// <summary>
-    /// The dialog state is captured before closing because Dialog.Close may change it. Only Exit
-    /// and NewGame dialogs return to Front.
+    /// The dialog state is captured before closing because Dialog.Close may change it. Each dialog
+    /// returns to Front.
     /// </summary>
     IEnumerator closedialog()
 	{
@@ -148,6 +148,7 @@ public class FrontMenuManager : MonoBehaviour
                 State = FrontMenuState.Front;
                 break;
             case DialogFrontState.NewGame:
+            case DialogFrontState.ConfirmTutorial:
                 State = FrontMenuState.Front;
                 break;
         }

@@ -21,7 +21,7 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
         public static string SceneName { get; private set; }
-        public static bool QuitRequested { get; private set; }
+        public static bool QuitRequested { get; set; }
         internal static int FrameCount;
 
         private static readonly List<GameObject> _roots = new List<GameObject>();

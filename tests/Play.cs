@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// One test's game, played as a person plays it: an empty save folder, the game's static state as
+/// a new run has it, the host's scene builders and typed commands, and what the screen shows.
+/// </summary>
+public sealed class Play
+{
+    public readonly string Folder = Directory.CreateTempSubdirectory("spy").FullName;
+    private readonly StringWriter _printed = new StringWriter();
+
+    public Play(string scene = "PrototypeFrontMenu")
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Folder);
+        UnityEngine.Random.InitState(7);
+        Time.timeScale = 1f;
+        Engine.QuitRequested = false;
+        StatePlayer.LastState = PlayerState.None;
+        StatePlayer.BattleReport = null;
+        StatePlayer.SelectedAgents.Clear();
+        StatePlayer.SelectedMission = -1;
+        StatePlayer.NewsHeadline = StatePlayer.MissionSpeech = StatePlayer.GameOverSpeech = StatePlayer.NearHeatSpeech = string.Empty;
+        StatePlayer.FunderSpeeches.Clear();
+        // The game's data as an empty save gives it, without keeping what loading it writes.
+        PlayerPrefs.Reload();
+        SaveGameManager.LoadAllData();
+        PlayerPrefs.Reload();
+        Console.SetOut(_printed);
+        Scenes.Register();
+        if (scene != null) Load(scene);
+    }
+
+    public void Load(string scene)
+    {
+        Engine.LoadScene(scene);
+        Program.Run(Program.SettleAfterLoad);
+    }
+
+    /// <summary>A typed command, as at the host's prompt.</summary>
+    public void Do(params string[] commands)
+    {
+        foreach (string command in commands) Assert.Null(Program.Execute(command));
+    }
+
+    public string Screen { get { return Engine.Render(); } }
+
+    /// <summary>What the game printed outside the screen (intents, addresses, analytics).</summary>
+    public string Printed { get { return _printed.ToString(); } }
+
+    public bool Shows(string path)
+    {
+        GameObject go = Engine.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+}
