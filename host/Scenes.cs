@@ -104,9 +104,9 @@ public static partial class Scenes
         agency.SliderFame = fame;
         agency.SliderHeat = heat;
         DebugMissionToggle toggle = Button<DebugMissionToggle>("MissionDebug", canvas, "MISSION DEBUG MODE");
-        toggle.Mission1 = Add<DebugMissionItem>("Mission1", canvas);
-        toggle.Mission2 = Add<DebugMissionItem>("Mission2", canvas);
-        toggle.Mission3 = Add<DebugMissionItem>("Mission3", canvas);
+        toggle.Mission1 = MissionField("Mission1", canvas);
+        toggle.Mission2 = MissionField("Mission2", canvas);
+        toggle.Mission3 = MissionField("Mission3", canvas);
         Button<ApplyMissionButton>("ApplyMissions", canvas, "SET MISSIONS").ToggleMission = toggle;
         ResetSaveButton reset = Button<ResetSaveButton>("ResetSave", canvas, "WIPE SAVE");
         reset.ButtonMoney = applyMoney;
@@ -118,6 +118,14 @@ public static partial class Scenes
         Button<ResetAchievementButton>("ResetAchievements", canvas, "RESET ACHIEVEMENTS");
         Hide(canvas);
         return canvas;
+    }
+
+    /// <summary>A mission number field; the end of an edit shows the mission it names.</summary>
+    private static DebugMissionItem MissionField(string name, Transform canvas)
+    {
+        DebugMissionItem item = Add<DebugMissionItem>(name, canvas);
+        item.gameObject.AddComponent<InputField>().onEndEdit.AddListener(text => item.UpdateValue());
+        return item;
     }
 
     /// <summary>The achievement pop-up that every scene able to unlock one holds.</summary>

@@ -142,3 +142,104 @@ public class FrontMenuTests
         Assert.False(play.Shows("FrontMenu/Front/FullGame"));
     }
 }
+
+/// <summary>The developers' canvas: only in the Demo mode, which a test sets by its own call.</summary>
+public class DevCanvasTests
+{
+    private static Play Open()
+    {
+        Play play = new Play(null);
+        PlayerData.GameMode = GameVersionMode.Demo;
+        SaveGameManager.SaveAllData();
+        play.Load("PrototypeFrontMenu");
+        for (int i = 0; i < 6; i++) play.Do("click FrontMenu/Front/DevButton");
+        Assert.True(play.Shows("DevCanvas"));
+        return play;
+    }
+
+    [Fact]
+    public void TheCanvasStaysShutOutsideTheDemo()
+    {
+        Play play = new Play();
+        for (int i = 0; i < 6; i++) play.Do("click FrontMenu/Front/DevButton");
+        Assert.False(play.Shows("DevCanvas"));
+    }
+
+    [Fact]
+    public void MoneyLevelFameAndHeatAreSet()
+    {
+        Play play = Open();
+        play.Do("type DevCanvas/Money 5000", "click DevCanvas/Money/Apply");
+        Assert.Equal(5000, PlayerPrefs.GetInt("money", 0));
+
+        play.Do("type DevCanvas/AgencyLevel 9", "click DevCanvas/AgencyLevel/Apply");
+        Assert.Equal(PlayerData.Agency.AgencyLevelCap, PlayerData.Agency.CurrentLevel);
+        Assert.Equal(PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel), PlayerPrefs.GetInt("fame", -1));
+
+        play.Do("type DevCanvas/AgencyLevel 1", "click DevCanvas/AgencyLevel/Apply");
+        play.Do("slide DevCanvas/Fame 30", "click DevCanvas/ApplyFame");
+        Assert.Equal(30, PlayerPrefs.GetInt("fame", -1));
+        play.Do("slide DevCanvas/Heat 90", "click DevCanvas/ApplyHeat");
+        Assert.Equal(90, PlayerData.Heat);
+        Assert.Equal(90, PlayerPrefs.GetInt("heat", -1));
+    }
+
+    [Fact]
+    public void MissionDebugModeOffersTheChosenMissions()
+    {
+        Play play = Open();
+        play.Do("click DevCanvas/MissionDebug");
+        Assert.True(PlayerData.MissionListII.DebugMode);
+        play.Do("type DevCanvas/Mission1 2", "type DevCanvas/Mission2 1", "type DevCanvas/Mission3 0", "click DevCanvas/ApplyMissions");
+        Assert.Equal(PlayerData.MissionListII.AllMissions[2].Id, PlayerData.MissionData[0].ID);
+        Assert.Equal(PlayerData.MissionListII.AllMissions[0].Id, PlayerData.MissionData[2].ID);
+        play.Do("click DevCanvas/MissionDebug");
+        Assert.False(PlayerData.MissionListII.DebugMode);
+    }
+
+    [Fact]
+    public void WipingTheSaveAndResettingAgentsAndAchievements()
+    {
+        Play play = Open();
+        PlayerData.PlayerAgent.Add(AgentUtility.RandomizeAgentData());
+        SaveGameManager.SavePlayerAgent();
+        play.Do("click DevCanvas/ResetAgents");
+        Assert.Empty(PlayerData.PlayerAgent);
+
+        PlayerData.AchievementManager.Achievements[AchID.FirstStep].CurrentProgress = 1;
+        play.Do("click DevCanvas/ResetAchievements");
+        Assert.Equal(0, PlayerData.AchievementManager.Achievements[AchID.FirstStep].CurrentProgress);
+
+        Assert.True(play.Shows("FrontMenu/Front/Continue"));
+        play.Do("click DevCanvas/ResetSave");
+        Assert.False(SaveGameManager.HasSaveGame);
+        Assert.False(play.Shows("FrontMenu/Front/Continue"));
+    }
+}
+
+/// <summary>The intro before a new game.</summary>
+public class IntroTests
+{
+    [Fact]
+    public void WatchingTheIntroToItsEndOpensTheFirstSpeech()
+    {
+        Play play = new Play("Intro");
+        Assert.Contains("A city at night", play.Screen);
+        play.Do("wait 79");
+        Assert.Equal("PrototypeMenu", Engine.SceneName);
+        Assert.Contains("I am Bane", play.Screen);
+    }
+
+    [Fact]
+    public void TheSkipButtonShowsAfterATapAndEndsTheIntro()
+    {
+        Play play = new Play("Intro");
+        Assert.False(play.Shows("Intro/ButtonSkip"));
+        play.Do("click Intro/SkipArea");
+        Assert.True(play.Shows("Intro/ButtonSkip"));
+        play.Do("click Intro/ButtonSkip");
+        Assert.Equal("PrototypeMenu", Engine.SceneName);
+        Assert.Equal(string.Empty, StatePlayer.MissionSpeech);
+        Assert.Contains("I am Bane", play.Screen);
+    }
+}
