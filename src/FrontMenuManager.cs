@@ -23,13 +23,16 @@ public class FrontMenuManager : MonoBehaviour
     public Transform ButtonBack;
 	
 	/// <summary>
-	/// Loads the save before anything else reads PlayerData. It creates the music and analytics
-	/// managers once if they are missing.
+	/// Loads the save before anything else reads PlayerData; without one, the achievements, which
+	/// outlive a game, are still loaded. It creates the music and analytics managers once if they
+	/// are missing.
 	/// </summary>
 	void Awake()
     {
         if (SaveGameManager.HasSaveGame)
             SaveGameManager.LoadAllData();
+        else
+            SaveGameManager.LoadAchievement();
 
         StatePlayer.FrontManager = this;
 

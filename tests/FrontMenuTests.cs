@@ -243,3 +243,22 @@ public class IntroTests
         Assert.Contains("I am Bane", play.Screen);
     }
 }
+
+public class AchievementListTests
+{
+    [Fact]
+    public void UnlocksOutliveTheSaveAndAFreshStart()
+    {
+        Play play = new Play(null);
+        PlayerData.AchievementManager.SetAchievementComplete(AchID.RepoMan);
+        SaveGameManager.DeleteSaveGame();
+        PlayerPrefs.Save();
+        // A fresh start: nothing loaded yet, the achievements as the program begins with them.
+        PlayerPrefs.Reload();
+        PlayerData.AchievementManager.DeleteData();
+        play.Load("PrototypeFrontMenu");
+        play.Do("click FrontMenu/Front/Achievements");
+        Assert.Equal(AchievementStatus.Unlocked, PlayerData.AchievementManager.Achievements[AchID.RepoMan].Status);
+        Assert.True(StatePlayer.FrontManager.Achievement.Items[AchID.RepoMan].Check.gameObject.activeSelf);
+    }
+}
