@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -41,7 +40,6 @@ public static partial class Scenes
         stats.BrainAmt = StatAmount(stats.Window, "Brain", "BRAIN");
         stats.CharmAmt = StatAmount(stats.Window, "Charm", "CHARM");
 
-        // One progress node per mission node is made from the template; both are tinted.
         mission.MissionProgressbar = Add<Progressbar>("Progress", mission);
         mission.MissionBackground = Add<MBackgroundBehaviour>("Background", mission);
         Add<Image>("Background1", mission.MissionBackground);
@@ -78,14 +76,13 @@ public static partial class Scenes
         mission.ScrollAreaForButton = Add<StaticScrollbarArea>("TapArea", buttons);
 
         Fill(mission);
+        // The progress bar tints its fill and the node made from the template for each mission node.
         mission.MissionProgressbar.Fill.gameObject.AddComponent<Image>();
         mission.MissionProgressbar.TProgressNode.gameObject.AddComponent<Image>();
         Label(mission.LoadingObject, "LOADING");
-        foreach (EnemyBehaviour enemy in mission.Enemies)
-        {
-            Label(enemy.EnemySprite, "(enemy)");
-            Hide(enemy.EnemySprite);
-        }
+        // An enemy slot starts empty; its picture shows while an enemy stands there.
+        foreach (EnemyBehaviour enemy in mission.Enemies) Hide(enemy.EnemySprite);
+        // Choices show only during a split, Continue/Abort only after a death.
         foreach (ButtonChoice choice in mission.MissionButtons) Hide(choice);
         foreach (RectTransform button in mission.ContinueButtons) Hide(button);
     }

@@ -133,6 +133,7 @@ public static partial class Scenes
     {
         AchNotifManager notification = Add<AchNotifManager>("AchievementNotification");
         Fill(notification);
+        Label(notification.Notification, "ACHIEVEMENT UNLOCKED");
         Hide(notification.Notification);
     }
 

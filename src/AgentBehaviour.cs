@@ -79,6 +79,8 @@ public class AgentBehaviour : MonoBehaviour {
 		yield return new WaitForSeconds(1.2f);
 		clear();
 		State = AgentState.Die;
+		// The figure leaves the scene, so the team's stats no longer count this agent.
+		gameObject.SetActive(false);
 	}
 
 	/// <summary>

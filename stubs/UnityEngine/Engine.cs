@@ -420,8 +420,8 @@ namespace UnityEngine
         private static readonly Regex _richText = new Regex("</?(color|b|i|size)[^>]*>");
 
         /// <summary>The screen as a person reads it: the active objects in tree order, each
-        /// Text's text, InputFields and Sliders as &lt;path: value&gt;, and [path] for each object
-        /// that takes pointer events.</summary>
+        /// Text's text, each Image's sprite as (name), InputFields and Sliders as &lt;path:
+        /// value&gt;, and [path] for each object that takes pointer events.</summary>
         public static string Render()
         {
             StringBuilder sb = new StringBuilder();
@@ -449,6 +449,8 @@ namespace UnityEngine
                     sb.Append('<').Append(path).Append(": ").Append(field.text).Append(">\n");
                 else if (c is Slider slider)
                     sb.Append('<').Append(path).Append(": ").Append(slider.value).Append(">\n");
+                else if (c is Image image && image.sprite != null)
+                    sb.Append('(').Append(image.sprite.name).Append(")\n");
             }
             List<GameObject> children = t.Children.ConvertAll(x => x.gameObject);
             foreach (GameObject child in children) Render(child.transform, path + "/" + Label(children, child), sb);
