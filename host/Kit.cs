@@ -59,6 +59,16 @@ public static class Kit
         foreach (Component c in objects) c.gameObject.SetActive(false);
     }
 
+    /// <summary>A picture stretched over its parent's area, as a dim overlay: it takes the taps
+    /// meant for what lies under it.</summary>
+    public static void Cover(Component c)
+    {
+        if (c.GetComponent<Graphic>() == null) c.gameObject.AddComponent<Image>();
+        RectTransform rect = (RectTransform)c.transform;
+        rect.anchorMin = Vector2.zero;
+        rect.anchorMax = Vector2.one;
+    }
+
     public static TextAsset Text(string name)
     {
         TextAsset text = Resources.Load<TextAsset>(name);

@@ -57,6 +57,12 @@ public static partial class Scenes
         ShowDevCanvasButton dev = Add<ShowDevCanvasButton>("DevButton", front);
         dev.DevCanvas = DevCanvas(resume.transform);
 
+        // The dim overlay covers the front screen; the dialog, credits and loading cover lie on it.
+        Cover(menu.DimObject);
+        Cover(menu.LoadingObject);
+        foreach (Component top in new Component[] { menu.DimObject, menu.Dialog, menu.Credit, menu.LoadingObject })
+            top.transform.SetSiblingIndex(menu.transform.childCount);
+
         DialogFront dialog = menu.Dialog;
         Button<YewNewGameButtonFM>("Yes", dialog.ContentNewGame, "YES");
         Button<CloseDialogButtonFM>("No", dialog.ContentNewGame, "NO");

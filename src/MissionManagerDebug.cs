@@ -157,7 +157,7 @@ public class MissionManagerDebug : MissionManager
     private void Update()
     {
         // Plays the next node only while idle and while nodes are queued.
-        if (State == MissionState.None && _currentnodes != null && _currentnodes.Count > 0)
+        if (State == MissionState.Idle && _currentnodes != null && _currentnodes.Count > 0)
         {
             playNode();
         }

@@ -391,7 +391,7 @@ namespace UnityEngine
         public static bool Click(string path)
         {
             GameObject go = Find(path);
-            if (go == null || !go.activeInHierarchy) return false;
+            if (go == null || !go.activeInHierarchy || IsCovered(go)) return false;
             _pointerEvents.Add(() =>
             {
                 PointerEventData data = new PointerEventData();
@@ -404,6 +404,36 @@ namespace UnityEngine
             });
             Input.Tap();
             return true;
+        }
+
+        /// <summary>True when a picture drawn later (further down the tree) and stretched over
+        /// an area holding the object takes the tap, as a dim overlay over a screen does; a
+        /// picture inside the object itself passes the tap on to it.</summary>
+        private static bool IsCovered(GameObject target)
+        {
+            bool after = false;
+            foreach (GameObject go in AllObjects())
+            {
+                if (go == target) after = true;
+                else if (after && go.activeInHierarchy && Stretched(go) && !Within(go.transform, target.transform)
+                         && (go.transform.parent == null || Within(target.transform, go.transform.parent)))
+                    return true;
+            }
+            return false;
+        }
+
+        private static bool Stretched(GameObject go)
+        {
+            RectTransform rect = (RectTransform)go.transform;
+            return rect.anchorMin.x == 0 && rect.anchorMin.y == 0 && rect.anchorMax.x == 1 && rect.anchorMax.y == 1
+                && go.GetComponent<Graphic>() is Graphic g && g.enabled;
+        }
+
+        private static bool Within(Transform t, Transform area)
+        {
+            for (; t != null; t = t.parent)
+                if (t == area) return true;
+            return false;
         }
 
         private static bool Handles(Component c)
@@ -421,7 +451,7 @@ namespace UnityEngine
 
         /// <summary>The screen as a person reads it: the active objects in tree order, each
         /// Text's text, each Image's sprite as (name), InputFields and Sliders as &lt;path:
-        /// value&gt;, and [path] for each object that takes pointer events.</summary>
+        /// value&gt;, and [path] for each object that takes pointer events and is not covered.</summary>
         public static string Render()
         {
             StringBuilder sb = new StringBuilder();
@@ -439,7 +469,7 @@ namespace UnityEngine
                 if (c.Destroyed || (c is Behaviour b && !b.enabled)) continue;
                 if (c is IPointerClickHandler || c is IPointerDownHandler || c is IPointerUpHandler) clickable = true;
             }
-            if (clickable) sb.Append('[').Append(path).Append("]\n");
+            if (clickable && !IsCovered(go)) sb.Append('[').Append(path).Append("]\n");
             foreach (Component c in go.Components)
             {
                 if (c.Destroyed || (c is Behaviour b && !b.enabled)) continue;
