@@ -25,6 +25,7 @@ public sealed class Play
         StatePlayer.NewsHeadline = StatePlayer.MissionSpeech = StatePlayer.GameOverSpeech = StatePlayer.NearHeatSpeech = string.Empty;
         StatePlayer.FunderSpeeches.Clear();
         // The game's data as an empty save gives it, without keeping what loading it writes.
+        PlayerData.MainMissionManager.SetActiveMission(0);
         PlayerPrefs.Reload();
         SaveGameManager.LoadAllData();
         PlayerPrefs.Reload();
