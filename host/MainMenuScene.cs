@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,9 +6,10 @@ using static Kit;
 public static partial class Scenes
 {
     /// <summary>
-    /// The agency's main menu: the bar with money and week over everything, the dialogs, the
-    /// agent, mission, vacation and funder screens (hidden until a Home button opens them), Home
-    /// itself, and beside the menu the tutorial overlay, the achievement pop-up and the debug keys.
+    /// The agency's main menu: Home (rank, fame, heat and four buttons), the agent, mission,
+    /// vacation and funder screens it opens (hidden until then), the money and week bar, the
+    /// dialogs over their dim, the heat warning and the loading cover; beside the menu the
+    /// tutorial overlay with its own dim, the achievement pop-up and the debug keys.
     /// </summary>
     private static void MainMenu()
     {
@@ -67,16 +67,29 @@ public static partial class Scenes
         foreach (MissionGridItem item in menu.MissionMenu.Grid.Items) AffectionFill(item.ItemFunder.FunderBar);
         AffectionFill(menu.MissionMenu.Details.FunderBar);
 
-        Label(menu.GameOverMenu, "GAME OVER");
+        Label(menu.GameOverMenu, "GAME OVER. Your agency lasted:").transform.SetSiblingIndex(0);
         Label(menu.Warning, "MAXIMUM HEAT! The police are onto the agency. Tap to face it.");
         Label(menu.LoadingObj, "LOADING");
         menu.CameraBlur.enabled = false;
 
-        AchievementNotification();
-        MenuTutorials(menu, agents, missions, funds, vacation, recruit, promote, start);
-        DebugManager debug = Add<DebugManager>("Debug");
-
+        // Drawn from the back: the city, Home and the screens it opens, the game over screen; the
+        // dim laid over all of them; the money and week bar with the back button, which stays
+        // usable over the shop; the dialogs; the heat warning and the loading cover.
         CanvasDialog dialogs = menu.CanvasDialog;
+        dialogs.DimObj.SetParent(menu.transform);
+        Cover(dialogs.DimObj);
+        Cover(menu.GameOverMenu);
+        Cover(menu.Warning);
+        Cover(menu.LoadingObj);
+        foreach (Component layer in new Component[] { menu.Background, home, menu.AgentList, menu.AgentDetails,
+            menu.MissionMenu, menu.VacationMenu, menu.FunderMenu, menu.GameOverMenu, dialogs.DimObj, bar, dialogs,
+            menu.Warning, menu.LoadingObj, menu.CameraFX })
+            layer.transform.SetSiblingIndex(menu.transform.childCount);
+
+        MenuTutorials(menu, agents, missions, funds, vacation, recruit, promote, start);
+        AchievementNotification();
+        Add<DebugManager>("Debug");
+
         Hide(bar.BackButton, bar.ShareButton,
             dialogs.DialogBox, dialogs.DialogShop, dialogs.DialogMissionComplete, dialogs.DialogSpeech,
             dialogs.DialogBribe, dialogs.DialogAgentLvUp, dialogs.DialogAgencyLvUp, dialogs.DialogInputName,
@@ -302,7 +315,6 @@ public static partial class Scenes
         Button<BribeButton>("Bribe", details, "SEND MONEY");
         Fill(details);
         AffectionFill(details.AffectionBar);
-        ValueCaption(details.RewardItems[0], "REWARDS AS AFFECTION GROWS");
         details.AffectionBar.PrevMarker.gameObject.AddComponent<Image>();
         details.AffectionBar.NextMarker.gameObject.AddComponent<Image>();
         details.NavButtons[0].name = "Prev";
@@ -338,7 +350,12 @@ public static partial class Scenes
         FundsButtonHome funds, VacationButtonHome vacation, RecruitButton recruit, PromoteButtonMM promote,
         StartMissionButton start)
     {
+        // The tutorial's dim covers the whole menu (a root drawn after it); what a step lifts onto
+        // the tutorial canvas, drawn after the dim, stays in reach.
+        Image dim = Add<Image>("TutorialDim");
+        Cover(dim);
         TutorialManager tutorial = Add<TutorialManager>("Tutorial");
+        tutorial.DimImage = dim;
         Fill(tutorial);
         Transform canvas = tutorial.TutorialCanvas;
         AgentDetails details = menu.AgentDetails;

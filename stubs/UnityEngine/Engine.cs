@@ -76,10 +76,12 @@ namespace UnityEngine
         {
             FrameCount++;
             Time.Advance(FrameTime);
+            RunStarts();
+            // Taps are handled after the starts, so what a tap shows starts in the next frame, as
+            // a behaviour enabled during a frame does.
             Action[] events = _pointerEvents.ToArray();
             _pointerEvents.Clear();
             foreach (Action e in events) e();
-            RunStarts();
             foreach (GameObject go in AllObjects())
             {
                 if (!go.activeInHierarchy) continue;
