@@ -11,6 +11,7 @@ public sealed class Play
 {
     public readonly string Folder = Directory.CreateTempSubdirectory("spy").FullName;
     private readonly StringWriter _printed = new StringWriter();
+    private readonly StringWriter _errors = new StringWriter();
 
     public Play(string scene = "PrototypeFrontMenu")
     {
@@ -30,6 +31,7 @@ public sealed class Play
         SaveGameManager.LoadAllData();
         PlayerPrefs.Reload();
         Console.SetOut(_printed);
+        Console.SetError(_errors);
         Scenes.Register();
         if (scene != null) Load(scene);
     }
@@ -50,6 +52,9 @@ public sealed class Play
 
     /// <summary>What the game printed outside the screen (intents, addresses, analytics).</summary>
     public string Printed { get { return _printed.ToString(); } }
+
+    /// <summary>The errors and exceptions the game logged.</summary>
+    public string Errors { get { return _errors.ToString(); } }
 
     public bool Shows(string path)
     {

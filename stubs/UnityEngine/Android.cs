@@ -58,7 +58,7 @@ namespace UnityEngine
             List<string> parts = new List<string>();
             foreach (object a in _args) parts.Add(Describe(a));
             foreach (KeyValuePair<string, object> e in _extras) parts.Add(e.Key + "=" + Describe(e.Value));
-            return _className + "(" + string.Join(", ", parts) + ")";
+            return parts.Count == 0 ? _className : _className + "(" + string.Join(", ", parts) + ")";
         }
     }
 
