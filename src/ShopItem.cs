@@ -42,9 +42,9 @@ public class ShopItem : MonoBehaviour, IPointerDownHandler, IPointerClickHandler
         else
         {
             Equip.gameObject.SetActive(false);
-            Price.gameObject.SetActive(true);
-            // This path shows the price without the "$" that SetItem adds.
-            Price.text = string.Empty + Data.Price;
+            // A locked item keeps its price hidden, as SetItem left it.
+            Price.gameObject.SetActive(Data.Status == ItemStatus.Unlocked);
+            Price.text = "$" + Data.Price;
             _animator.Play("normal");
         }
     }
