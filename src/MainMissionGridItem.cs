@@ -163,12 +163,12 @@ public class MainMissionGridItem : MonoBehaviour, IPointerClickHandler, IPointer
     }
 
     /// <summary>
-    /// Only the finale mission can be opened from the grid.
+    /// Only the finale (field) mission and the full game's last mission can be opened from the grid.
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
         if (!_clicked)
-            if (PlayerData.MainMissionManager.MissionType == MainMissionType.FinaleMission)
+            if (PlayerData.MainMissionManager.MissionType == MainMissionType.FinaleMission || PlayerData.MainMissionManager.MissionType == MainMissionType.LastMission)
                 StartCoroutine("click");
     }
 

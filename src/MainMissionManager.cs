@@ -49,7 +49,9 @@ public class MainMissionManager {
 			StatePlayer.Analytics.LogProgressStory();
 		}
 		// Demo and trial builds swap in their own closing field mission once the id passes the
-		// build's limit. MaxProgress is left at its previous value in these branches.
+		// build's limit. Like a field mission, a closing mission counts as a single step.
+		ActiveMission=id;
+		MaxProgress=1;
 		if(PlayerData.GameMode==GameVersionMode.Demo && id > PlayerData.GameVersion.DemoMainMission){
 			FieldMission m= PlayerData.GetDemoMission().gameObject.GetComponent<FieldMission>();
 			MissionType=MainMissionType.DemoMission;
@@ -66,10 +68,6 @@ public class MainMissionManager {
 			CurrentMission=m;
 			Data=m.Data;
 		}else{
-			// ActiveMission is only changed here for a normal list entry; the special branches
-			// above keep whatever value the caller set.
-			ActiveMission=id;
-
 			CurrentMission=Missions[ActiveMission];
 			CollectiveMission m= CurrentMission.GetComponent<CollectiveMission>();
 			FieldMission m2= CurrentMission.GetComponent<FieldMission>();
