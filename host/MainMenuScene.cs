@@ -71,6 +71,9 @@ public static partial class Scenes
         Label(menu.Warning, "MAXIMUM HEAT! The police are onto the agency. Tap to face it.");
         Label(menu.LoadingObj, "LOADING");
         menu.CameraBlur.enabled = false;
+        // The city behind the menu turns red at full heat and when the agency goes under.
+        menu.Background.BGBlue = new Sprite { name = "CityBlue" };
+        menu.Background.BGRed = new Sprite { name = "CityRed" };
 
         // Drawn from the back: the city, Home and the screens it opens, the game over screen; the
         // dim laid over all of them; the money and week bar with the back button, which stays
@@ -315,6 +318,8 @@ public static partial class Scenes
         Button<BribeButton>("Bribe", details, "SEND MONEY");
         Fill(details);
         AffectionFill(details.AffectionBar);
+        // A reward the funder's affection has not reached yet shows a lock.
+        foreach (FunderRewardItem reward in details.RewardItems) reward.LockSprite = new Sprite { name = "Locked" };
         details.AffectionBar.PrevMarker.gameObject.AddComponent<Image>();
         details.AffectionBar.NextMarker.gameObject.AddComponent<Image>();
         details.NavButtons[0].name = "Prev";

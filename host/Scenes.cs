@@ -71,6 +71,10 @@ public static partial class Scenes
         Button<YesTutorButtonFM>("Yes", dialog.ContentTutorial, "YES");
         Button<NoTutorButtonFM>("No", dialog.ContentTutorial, "NO");
 
+        // An achievement's row shows a lock until it is unlocked, then its icon and a check.
+        menu.Achievement.TItem.LockedIcon = new Sprite { name = "Locked" };
+        Label(menu.Achievement.TItem.Check, "UNLOCKED");
+
         Label(menu.Credit, "CREDITS\nGame design, code and art: the studio team\nThank you for playing!");
 
         string[] tabs = { "AGENTS", "MISSIONS", "FUNDERS" };

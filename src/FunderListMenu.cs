@@ -209,12 +209,9 @@ public class FunderListMenu : MonoBehaviour
 
 		for(int i=0; i < funderDatas.Count - 1; i++)
 		{
-			// money is read once per outer pass and not refreshed after a swap, so later
-			// comparisons in this pass still use the old value at i.
-			int money = FunderUtility.GetFunderMoney(funderDatas[i]);
-
 			for(int j=i+1; j < funderDatas.Count; j++)
 			{
+				int money = FunderUtility.GetFunderMoney(funderDatas[i]);
 				int nextMoney = FunderUtility.GetFunderMoney(funderDatas[j]);
 
 				if(sortingType == SortingType.Ascending)
@@ -255,12 +252,9 @@ public class FunderListMenu : MonoBehaviour
 
 		for(int i=0; i < funderDatas.Count - 1; i++)
 		{
-			// name is also read once per outer pass, so after a swap at i the comparisons keep
-			// using the earlier name.
-			string name = funderDatas[i].Name;
-
 			for(int j=i+1; j < funderDatas.Count; j++)
 			{
+				string name = funderDatas[i].Name;
 				string next_name = funderDatas[j].Name;
 				// CompareTo uses culture-sensitive ordering, so letter case and accents follow the
 				// current culture.

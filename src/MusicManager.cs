@@ -68,14 +68,13 @@ public class MusicManager : MonoBehaviour
         // Fade lasts about half a second: cint climbs by deltaTime divided by 0.5 each frame.
         float interval = 0.5f;
         float cint = 0.0f;
-        // The loop can end with cint just short of 1, so the last volume set may sit slightly shy
-        // of the target.
         while (cint < 1.0f)
         {
             currentaudio.volume = Mathf.Lerp(startVolume, destVolume, cint);
             yield return new WaitForEndOfFrame();
             cint += Time.deltaTime/interval;
         }
+        currentaudio.volume = destVolume;
 
     }
 

@@ -208,19 +208,22 @@ public class VacationProgressMenu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Produces one list of three generated missions for each vacation week.
+    /// Produces one list of three generated missions for each vacation week. Like a new board,
+    /// each week's list stands in for the offers while it is made, so its three differ.
     /// </summary>
     void populateMissions()
     {
+        List<MissionData> offers = PlayerData.MissionData;
         _populatedmission = new List<List<MissionData>>();
         for (int i = 0; i < _data.Week; i++)
         {
-            _populatedmission.Add(new List<MissionData>());
+            _populatedmission.Add(PlayerData.MissionData = new List<MissionData>());
             for (int j = 0; j < 3; j++)
             {
                 _populatedmission[i].Add(MissionUtility.GenerateMissionData());
             }
         }
+        PlayerData.MissionData = offers;
     }
     #endregion
 }
