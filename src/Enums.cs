@@ -96,30 +96,10 @@ public enum ThumbnailVariation {
 }
 
 /// <summary>
-/// The int is MissionData.SelectedBG, which FieldMission.GetMissionBackground maps to the sprite
-/// of the same name.
+/// The int is MissionData.SelectedBG, which FieldMission.GetMissionBackground maps to its sprite;
+/// the backgrounds are named only there and in the data.
 /// </summary>
 public enum BackgroundType {
-	CityMorning = 0,
-	CityDark = 1,
-	CityOrange = 2,
-	CityRed = 3,
-	CorridorGreen = 4,
-	CorridorYellow = 5,
-	CorridorRed = 6,
-	CorridorDark = 7,
-	JunggleMorning = 8,
-	JungleAfternoon = 9,
-	JungleNightStar = 10,
-	JungleNightDark = 11,
-	LowClassPrison = 12,
-	HighClassPrison = 13,
-	LabBuilding = 14,
-	LabRobotic = 15,
-	HouseInterior1 = 16,
-	HouseInterior2 = 17,
-	HouseOutdoor1 = 18,
-	HouseOutdoor2 = 19
 }
 
 /// <summary>
