@@ -341,15 +341,6 @@ namespace UnityEngine
             _coroutines.RemoveAll(c => c.Done);
         }
 
-        /// <summary>Seconds left on the longest WaitForSeconds in progress, 0 when none waits.</summary>
-        public static float PendingWait()
-        {
-            float longest = 0;
-            foreach (Coroutine c in _coroutines)
-                if (!c.Done && c.Wait == null && c.ResumeAt > 0) longest = Math.Max(longest, c.ResumeAt - Time.time);
-            return longest;
-        }
-
         // ---------------------------------------------------------------- quit
 
         internal static void Quit()
