@@ -13,13 +13,12 @@ public class AgencyTests
     /// from the front menu to Home.</summary>
     private static Play AtHome(Action setup = null)
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
         // Unlocks outlive a save; this player has none yet.
-        PlayerData.AchievementManager.DeleteData();
-        if (setup != null) setup();
-        SaveGameManager.SaveAllData();
+        Play play = Play.Saved(() =>
+        {
+            PlayerData.AchievementManager.DeleteData();
+            if (setup != null) setup();
+        });
         StatePlayer.LastState = PlayerState.FrontMenu;
         play.Load("PrototypeMenu");
         play.Do("wait 1");
@@ -29,21 +28,17 @@ public class AgencyTests
     /// <summary>A side mission won by a strong agent, back at the menu with its result.</summary>
     private static Play AfterMission(Action setup)
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
-        PlayerData.AchievementManager.DeleteData();
-        AgentData agent = AgentUtility.RandomizeAgentData(1, 1);
-        agent.Stat.Brain = agent.Stat.Charm = agent.Stat.Lethality = agent.Stat.Stealth = 99;
-        PlayerData.PlayerAgent.Add(agent);
-        setup();
-        SaveGameManager.SaveAllData();
+        Play play = Play.Saved(() =>
+        {
+            PlayerData.AchievementManager.DeleteData();
+            Play.Hire(99);
+            setup();
+        });
         StatePlayer.SelectedAgents.Add(0);
         StatePlayer.SelectedMission = 0;
         StatePlayer.LastState = PlayerState.MainMenu;
         play.Load("PrototypeMission");
-        for (int i = 0; i < 40 && !play.Screen.Contains("[tap to continue]"); i++)
-            play.Do(play.Shows("Mission/Buttons/Choice1") ? "click Mission/Buttons/Choice1" : "click Mission/Log");
+        play.PlayMission();
         play.Do("click Mission/Log", "wait 12");
         Assert.True(play.Shows("MainMenu/CanvasDialog/DialogMissionComplete/OKButton"));
         return play;
@@ -384,11 +379,7 @@ public class AgencyTests
         // A new run: the analytics plug-in starts with the first scene that makes it.
         if (StatePlayer.Analytics != null) UnityEngine.Object.Destroy(StatePlayer.Analytics.gameObject);
         StatePlayer.Analytics = null;
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
-        PlayerData.PlayerAgent.Add(AgentUtility.RandomizeAgentData(1, 1));
-        SaveGameManager.SaveAllData();
+        Play play = Play.Saved(() => Play.Hire(10));
         play.Load("PrototypeFrontMenu");
         Assert.Contains("(analytics) session start", play.Printed);
         MusicManager music = StatePlayer.MusicManager;

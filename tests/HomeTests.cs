@@ -16,12 +16,11 @@ public class HomeTests
     /// money given, opened at home.</summary>
     private static Play Home(int money, params AgentData[] agents)
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
-        PlayerData.PlayerAgent.AddRange(agents);
-        PlayerData.Money = money;
-        SaveGameManager.SaveAllData();
+        Play play = Play.Saved(() =>
+        {
+            PlayerData.PlayerAgent.AddRange(agents);
+            PlayerData.Money = money;
+        });
         play.Load("PrototypeMenu");
         return play;
     }

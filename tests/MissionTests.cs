@@ -9,32 +9,18 @@ public class MissionTests
     /// mission, as the start button leaves things before loading the mission scene.</summary>
     private static Play Start(string missionId, int agents, int stat)
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        for (int i = 0; i < agents; i++)
+        Play play = Play.Saved(() =>
         {
-            AgentData agent = AgentUtility.RandomizeAgentData(1, 1);
-            agent.Stat.Brain = agent.Stat.Charm = agent.Stat.Lethality = agent.Stat.Stealth = stat;
-            PlayerData.PlayerAgent.Add(agent);
-            StatePlayer.SelectedAgents.Add(i);
-        }
-        MissionData mission = MissionUtility.GenerateMissionData(MissionUtility.GetMissionFromList(missionId), 1);
-        mission.MinBrain = mission.MinCharm = mission.MinLethality = mission.MinStealth = 20;
-        PlayerData.MissionData[0] = mission;
-        SaveGameManager.SaveAllData();
+            for (int i = 0; i < agents; i++) Play.Hire(stat);
+            MissionData mission = MissionUtility.GenerateMissionData(MissionUtility.GetMissionFromList(missionId), 1);
+            mission.MinBrain = mission.MinCharm = mission.MinLethality = mission.MinStealth = 20;
+            PlayerData.MissionData[0] = mission;
+        });
+        for (int i = 0; i < agents; i++) StatePlayer.SelectedAgents.Add(i);
         StatePlayer.SelectedMission = 0;
         StatePlayer.LastState = PlayerState.MainMenu;
         play.Load("PrototypeMission");
         return play;
-    }
-
-    /// <summary>Taps on through the log, taking the first choice each time, until the screen
-    /// shows the text.</summary>
-    private static void PlayUntil(Play play, string text)
-    {
-        for (int i = 0; i < 40 && !play.Screen.Contains(text); i++)
-            play.Do(play.Shows("Mission/Buttons/Choice1") ? "click Mission/Buttons/Choice1" : "click Mission/Log");
-        Assert.Contains(text, play.Screen);
     }
 
     [Fact]
@@ -42,7 +28,7 @@ public class MissionTests
     {
         Play play = Start("side-01", 2, 99);
         Assert.Contains("Embassy Photos", play.Screen);
-        PlayUntil(play, "Mission success\n\n[tap to continue]");
+        play.PlayMission("Mission success\n\n[tap to continue]");
         Assert.True(StatePlayer.BattleReport.IsMissionSucceed);
         Assert.Equal(2, StatePlayer.BattleReport.AgentTotalExp.Count);
         play.Do("click Mission/Log", "wait 2");
@@ -54,9 +40,9 @@ public class MissionTests
     public void EnemiesEnterAndLeaveWithTheNodes()
     {
         Play play = Start("side-01", 1, 99);
-        PlayUntil(play, "A guard walks the hall");
+        play.PlayMission("A guard walks the hall");
         Assert.Contains("(Guard)", play.Screen);
-        PlayUntil(play, "without looking back");
+        play.PlayMission("without looking back");
         play.Do("wait 2");
         Assert.DoesNotContain("(Guard)", play.Screen);
     }
@@ -73,13 +59,13 @@ public class MissionTests
     public void AWeakTeamLosesAnAgentAndMayAbort()
     {
         Play play = Start("side-01", 2, 1);
-        PlayUntil(play, "is hit and falls");
-        PlayUntil(play, "CONTINUE");
+        play.PlayMission("is hit and falls");
+        play.PlayMission("CONTINUE");
         Assert.True(play.Shows("Mission/Buttons/Abort"));
         Assert.Single(StatePlayer.MissionManager.Agents, a => a.State == AgentState.Die);
         Assert.Equal(1, PlayerData.AchievementManager.Achievements[AchID.CasketBudget].CurrentProgress);
         play.Do("click Mission/Buttons/Abort");
-        PlayUntil(play, "Mission failed\n\n[tap to continue]");
+        play.PlayMission("Mission failed\n\n[tap to continue]");
         Assert.False(StatePlayer.BattleReport.IsMissionSucceed);
         Assert.Contains(StatePlayer.BattleReport.AgentTotalExp, e => e.TotalExp == -1);
     }
@@ -88,10 +74,10 @@ public class MissionTests
     public void AfterADeathTheMissionMayGoOnWithoutTheFallenAgent()
     {
         Play play = Start("side-01", 2, 1);
-        PlayUntil(play, "CONTINUE");
+        play.PlayMission("CONTINUE");
         play.Do("click Mission/Buttons/Continue");
         Assert.False(play.Shows("Mission/Buttons/Continue"));
-        PlayUntil(play, "The study door is locked.");
+        play.PlayMission("The study door is locked.");
         play.Do("click Mission/Buttons/Choice1");
         Assert.Equal(1, StatePlayer.MissionManager.PlayerLethality);
     }
@@ -99,14 +85,13 @@ public class MissionTests
     [Fact]
     public void TheStatsWindowAddsTheTeamsItems()
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        AgentData agent = AgentUtility.RandomizeAgentData(1, 1);
-        agent.Stat.Stealth = 10;
-        agent.Items[0] = PlayerData.ItemData.First(i => i.BuffType == AgentStatType.Stealth).Clone();
-        PlayerData.PlayerAgent.Add(agent);
+        AgentData agent = null;
+        Play play = Play.Saved(() =>
+        {
+            agent = Play.Hire(10);
+            agent.Items[0] = PlayerData.ItemData.First(i => i.BuffType == AgentStatType.Stealth).Clone();
+        });
         StatePlayer.SelectedAgents.Add(0);
-        SaveGameManager.SaveAllData();
         StatePlayer.SelectedMission = 0;
         play.Load("PrototypeMission");
         play.Do("click Mission/Stats");
@@ -127,6 +112,6 @@ public class MissionTests
         Assert.Single(PlayerData.PlayerAgent);
         play.Do("key Space");
         Assert.Equal(SplitMode.AlwaysWin, ((MissionManagerDebug)StatePlayer.MissionManager).Mode);
-        PlayUntil(play, "Mission success");
+        play.PlayMission("Mission success");
     }
 }

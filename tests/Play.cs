@@ -36,6 +36,37 @@ public sealed class Play
         if (scene != null) Load(scene);
     }
 
+    /// <summary>A saved game whose lessons are all played, with what the setup changes saved
+    /// too; no scene is loaded yet.</summary>
+    public static Play Saved(Action setup = null)
+    {
+        Play play = new Play(null);
+        SaveGameManager.LoadAllData();
+        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
+        if (setup != null) setup();
+        SaveGameManager.SaveAllData();
+        return play;
+    }
+
+    /// <summary>A level 1 agent, every stat at the value, joins the agency.</summary>
+    public static AgentData Hire(int stat)
+    {
+        AgentData agent = AgentUtility.RandomizeAgentData(1, 1);
+        agent.Stat.Brain = agent.Stat.Charm = agent.Stat.Lethality = agent.Stat.Stealth = stat;
+        PlayerData.PlayerAgent.Add(agent);
+        return agent;
+    }
+
+    /// <summary>Plays the field mission on, taking the first choice (or Abort after a death) and
+    /// tapping the log otherwise, until the screen shows the text.</summary>
+    public void PlayMission(string text = "[tap to continue]")
+    {
+        for (int i = 0; i < 40 && !Screen.Contains(text); i++)
+            Do(Shows("Mission/Buttons/Choice1") ? "click Mission/Buttons/Choice1"
+                : Shows("Mission/Buttons/Abort") ? "click Mission/Buttons/Abort" : "click Mission/Log");
+        Assert.Contains(text, Screen);
+    }
+
     public void Load(string scene)
     {
         Engine.LoadScene(scene);

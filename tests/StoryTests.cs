@@ -19,22 +19,16 @@ public class StoryTests
     /// (level 1, needing 20 of each stat, with the given slots), opened at home.</summary>
     private static Play Saved(int story, int stat, int agents = 1, int slots = 1, GameVersionMode mode = GameVersionMode.Trial)
     {
-        Play play = new Play(null);
-        SaveGameManager.LoadAllData();
-        PlayerData.GameMode = mode;
-        foreach (TutorialData tutorial in PlayerData.TutorialData) tutorial.Status = TutorialDataStatus.Played;
-        for (int i = 0; i < agents; i++)
+        Play play = Play.Saved(() =>
         {
-            AgentData agent = AgentUtility.RandomizeAgentData(1, 1);
-            agent.Stat.Brain = agent.Stat.Charm = agent.Stat.Lethality = agent.Stat.Stealth = stat;
-            PlayerData.PlayerAgent.Add(agent);
-        }
-        MissionData embassy = MissionUtility.GenerateMissionData(MissionUtility.GetMissionFromList("side-01"), 1);
-        embassy.MinBrain = embassy.MinCharm = embassy.MinLethality = embassy.MinStealth = 20;
-        embassy.AgentSlot = slots;
-        embassy.FunderID = 0;
-        PlayerData.MissionData[0] = embassy;
-        SaveGameManager.SaveAllData();
+            PlayerData.GameMode = mode;
+            for (int i = 0; i < agents; i++) Play.Hire(stat);
+            MissionData embassy = MissionUtility.GenerateMissionData(MissionUtility.GetMissionFromList("side-01"), 1);
+            embassy.MinBrain = embassy.MinCharm = embassy.MinLethality = embassy.MinStealth = 20;
+            embassy.AgentSlot = slots;
+            embassy.FunderID = 0;
+            PlayerData.MissionData[0] = embassy;
+        });
         PlayerPrefs.SetInt("activemainmission", story);
         play.Load("PrototypeMenu");
         play.Do("wait 1");
@@ -53,9 +47,7 @@ public class StoryTests
     {
         play.Do("click " + Details + "/Start", "wait 2");
         Assert.Equal("PrototypeMission", Engine.SceneName);
-        for (int i = 0; i < 40 && !play.Screen.Contains("[tap to continue]"); i++)
-            play.Do(play.Shows("Mission/Buttons/Choice1") ? "click Mission/Buttons/Choice1"
-                : play.Shows("Mission/Buttons/Abort") ? "click Mission/Buttons/Abort" : "click Mission/Log");
+        play.PlayMission();
         play.Do("click Mission/Log", "wait 2");
     }
 
