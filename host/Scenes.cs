@@ -154,10 +154,33 @@ public static partial class Scenes
         Fill(intro);
         Add<AreaSkipIntro>("SkipArea", intro).transform.SetSiblingIndex(0);
         Label(intro.ButtonSkip, "SKIP");
-        Label(intro.FirstScene, "A city at night. Someone has to do the dirty work.");
         Label(intro.LoadingObj, "LOADING");
-        Hide(intro.ButtonSkip, intro.FirstScene, intro.LoadingObj);
+        Hide(intro.ButtonSkip, intro.LoadingObj);
+
+        // The story panels: each panel's clip ends with the event Next, which shows the next panel.
+        string[] story =
+        {
+            "A city at night. Someone has to do the dirty work.",
+            "Crime bosses run the streets, and the police look the other way.",
+            "Money moves that nobody can trace, and people vanish with it.",
+            "An old network of agents still waits in the shadows for a new boss.",
+            "Tonight, that boss is you.",
+        };
+        Animator panel = intro.FirstScene;
+        for (int i = 0; i < story.Length; i++)
+        {
+            Label(panel, story[i]);
+            Hide(panel);
+            if (i == story.Length - 1) break;
+            Animator next = Add<Animator>("Scene" + (i + 2), intro);
+            panel.gameObject.AddComponent<IntroNextScene>().NextScene = next.gameObject;
+            panel.Events.Add(new AnimationEvent { functionName = "Next", time = IntroPanelLength });
+            panel = next;
+        }
     }
+
+    /// <summary>Seconds each story panel shows; the last one shows before the intro's 77 s run out.</summary>
+    private const float IntroPanelLength = 15f;
 
     private static void Outro()
     {

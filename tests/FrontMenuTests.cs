@@ -224,8 +224,14 @@ public class IntroTests
     public void WatchingTheIntroToItsEndOpensTheFirstSpeech()
     {
         Play play = new Play("Intro");
-        Assert.Contains("A city at night", play.Screen);
-        play.Do("wait 79");
+        string[] panels = { "A city at night", "Crime bosses", "Money moves", "An old network", "that boss is you" };
+        for (int i = 0; i < panels.Length; i++)
+        {
+            Assert.Contains(panels[i], play.Screen);
+            if (i > 0) Assert.DoesNotContain(panels[i - 1], play.Screen);
+            play.Do("wait 15");
+        }
+        play.Do("wait 4");
         Assert.Equal("PrototypeMenu", Engine.SceneName);
         Assert.Contains("I am Bane", play.Screen);
     }

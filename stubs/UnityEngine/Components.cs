@@ -1,5 +1,5 @@
 // Stand-in for the engine's own components the game drives: Animator (keeps the state it was
-// told to play), AudioSource (records play and stop; there is no sound here), renderers, and the
+// told to play, and calls its default clip's events on time), AudioSource (records play and stop; there is no sound here), renderers, and the
 // text-mesh types the UI extension files name.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,37 @@ namespace UnityEngine
 
         public void Play(string stateName) { State = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { State = stateName; }
+
+        /// <summary>The events of the default state's clip, in time order, as the scene's
+        /// animation asset holds them.</summary>
+        public List<AnimationEvent> Events = new List<AnimationEvent>();
+        private float _stateStart;
+        private int _fired;
+
+        // The default state starts when the object becomes active.
+        private void OnEnable()
+        {
+            _stateStart = Time.time;
+            _fired = 0;
+        }
+
+        /// <summary>Each event that is due calls its method by name on this object's behaviours.</summary>
+        private void Update()
+        {
+            while (_fired < Events.Count && gameObject.activeInHierarchy && Time.time - _stateStart + 0.0001f >= Events[_fired].time)
+            {
+                string method = Events[_fired++].functionName;
+                foreach (Component c in gameObject.Components.ToArray())
+                    if (c is MonoBehaviour m) Engine.Send(m, method);
+            }
+        }
+    }
+
+    [Serializable]
+    public sealed class AnimationEvent
+    {
+        public string functionName;
+        public float time;
     }
 
     public sealed class AudioSource : Behaviour
