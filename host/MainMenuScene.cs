@@ -66,6 +66,10 @@ public static partial class Scenes
         AffectionFill(menu.MissionMenu.Grid.MainItem.ItemFunder.FunderBar);
         foreach (MissionGridItem item in menu.MissionMenu.Grid.Items) AffectionFill(item.ItemFunder.FunderBar);
         AffectionFill(menu.MissionMenu.Details.FunderBar);
+        // The bars the game scales on x are pictures, so the screen shows their share.
+        MCReward reward = menu.CanvasDialog.DialogMissionComplete.RewardObj;
+        Bars(heat, fame.FameFill, reward.HeatFill, reward.FameFill, menu.VacationMenu.HeatBar.FillBar, menu.VacationMenu.HeatBar.ReductionBar);
+        foreach (AgentStatMM stat in menu.AgentDetails.StatUI) Bars(stat, stat.Bonus);
 
         Label(menu.GameOverMenu, "GAME OVER. Your agency lasted:").transform.SetSiblingIndex(0);
         Label(menu.Warning, "MAXIMUM HEAT! The police are onto the agency. Tap to face it.");
@@ -335,6 +339,11 @@ public static partial class Scenes
     private static void AffectionFill(FunderAffectionBar bar)
     {
         bar.Fill.gameObject.AddComponent<Image>();
+    }
+
+    private static void Bars(params Component[] bars)
+    {
+        foreach (Component bar in bars) bar.gameObject.AddComponent<Image>();
     }
 
     /// <summary>A caption just before a value on the screen.</summary>

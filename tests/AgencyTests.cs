@@ -67,7 +67,9 @@ public class AgencyTests
         Assert.Equal(new[] { "City Hall", "Harbor Union" }, FunderRows().Take(2));
         Assert.Equal(6, FunderRows().Length);
         Assert.DoesNotContain("Volk Arms", play.Screen);
-        Assert.Contains("City Hall\n$450/Week", play.Screen);
+        // The affection column: each funder's bar shows its share of the most affection.
+        Assert.Contains("City Hall\n$450/Week\n(Fill 50%)", play.Screen);
+        Assert.Contains("Harbor Union\n$250/Week\n(Fill 20%)", play.Screen);
 
         play.Do("click MainMenu/FunderMenu/MenuList/HeaderName");
         Assert.Equal(new[] { "City Hall", "Harbor Union", "Museum Trust", "Nova Labs", "Silver Cabs", "The Daily Ledger" }, FunderRows());

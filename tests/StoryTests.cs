@@ -153,6 +153,8 @@ public class StoryTests
         Assert.Equal(2, PlayerPrefs.GetInt("week", 0));
         Assert.Equal(PlayerData.Money, PlayerPrefs.GetInt("money", 0));
         Assert.Contains("embassy finds its secrets in the morning papers", play.Screen);
+        ReadOn(play);
+        Assert.Contains("(Heat " + (int)System.Math.Round(100.0 * PlayerData.Heat / PlayerData.MaxHeat) + "%)\nHEAT", play.Screen);
     }
 
     [Fact]

@@ -443,7 +443,8 @@ namespace UnityEngine
         private static readonly Regex _richText = new Regex("</?(color|b|i|size)[^>]*>");
 
         /// <summary>The screen as a person reads it: the active objects in tree order, each
-        /// Text's text, each Image's sprite as (name), InputFields and Sliders as &lt;path:
+        /// Text's text, each Image's sprite as (name), a bar (an Image partly filled or scaled
+        /// on x) as (name share%), named by its sprite or else its object, InputFields and Sliders as &lt;path:
         /// value&gt;, and [path] for each object that takes pointer events and is not covered.</summary>
         public static string Render()
         {
@@ -472,6 +473,9 @@ namespace UnityEngine
                     sb.Append('<').Append(path).Append(": ").Append(field.text).Append(">\n");
                 else if (c is Slider slider)
                     sb.Append('<').Append(path).Append(": ").Append(slider.value).Append(">\n");
+                else if (c is Image bar && (bar.fillAmount < 1f || t.localScale.x != 1f))
+                    sb.Append('(').Append(bar.sprite != null ? bar.sprite.name : go.name).Append(' ')
+                        .Append((int)Math.Round(bar.fillAmount * t.localScale.x * 100f)).Append("%)\n");
                 else if (c is Image image && image.sprite != null)
                     sb.Append('(').Append(image.sprite.name).Append(")\n");
             }
