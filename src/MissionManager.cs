@@ -128,6 +128,8 @@ public class MissionManager : MonoBehaviour {
 			}
 		}else if(_currentnodes[0].GetComponent<ActNodeIII>()!=null){
 			playActNode();
+		}else if(_currentnodes[0].GetComponent<FunderNodeIII>()!=null){
+			playFunderNode();
 		}
 	}	
 	

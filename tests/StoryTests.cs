@@ -192,6 +192,23 @@ public class StoryTests
         Assert.Equal(1, PlayerPrefs.GetInt("activemainmission", 0));
     }
 
+    [Fact]
+    public void ThePoliceStationsActDependsOnCityHallsAffection()
+    {
+        const string Vouched = "One call from City Hall", NotVouched = "City Hall will not vouch for the team";
+        foreach ((int affection, string shown, string hidden) in new[] { (60, Vouched, NotVouched), (30, NotVouched, Vouched) })
+        {
+            Play play = Saved(3, 99);
+            FunderUtility.GetFunderData(0).Affection = affection;
+            play.Do("click MainMenu/Home/Missions", "click " + Board + "/MainItem", "wait 1");
+            Send(play, 1);
+            play.Do("click " + Details + "/Start", "wait 2");
+            play.PlayMission("The records room needs a key card.");
+            Assert.Contains(shown, play.Screen);
+            Assert.DoesNotContain(hidden, play.Screen);
+        }
+    }
+
     /// <summary>Opens the board, finds the story card, and goes back home, where a goal met
     /// brings the mission's newspaper and speech; what the screen showed on the way.</summary>
     private static string VisitBoard(Play play, string card)
