@@ -179,7 +179,7 @@ public class AchievementManager
 
         foreach(AgentData agent in PlayerData.PlayerAgent)
         {
-            if(agent.Job == AgentType.Thief)
+            if(agent.Job == AgentType.Infiltrator)
             {
                 progress++;
             }

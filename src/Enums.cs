@@ -9,7 +9,7 @@ public enum AgentGender {
 
 /// <summary>
 /// Saved as an int. The agent list sorts jobs by this order; the names are shown to the player
-/// ("Level 3 Hitman"). Each job but Thief goes with a stat: Investigator Brain, Swindler Charm,
+/// ("Level 3 Hitman"). Each job goes with a stat: Investigator Brain, Swindler Charm,
 /// Hitman Lethality, Infiltrator Stealth.
 /// </summary>
 public enum AgentType {
@@ -17,8 +17,7 @@ public enum AgentType {
 	Investigator,
 	Swindler,
 	Hitman,
-	Infiltrator,
-	Thief
+	Infiltrator
 }
 
 /// <summary>

@@ -267,4 +267,17 @@ public class AchievementListTests
         Assert.Equal(AchievementStatus.Unlocked, PlayerData.AchievementManager.Achievements[AchID.RepoMan].Status);
         Assert.True(StatePlayer.FrontManager.Achievement.Items[AchID.RepoMan].Check.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void TenInfiltratorsAtOnceEarnTheThievesGuild()
+    {
+        Play play = Play.Saved(() =>
+        {
+            PlayerData.AchievementManager.DeleteData();
+            for (int i = 0; i < 10; i++) PlayerData.PlayerAgent.Add(AgentUtility.RandomizeAgentData(1, 1, AgentGender.Male, AgentType.Infiltrator));
+        });
+        play.Load("PrototypeFrontMenu");
+        play.Do("wait 3", "click FrontMenu/Front/Achievements", "wait 1");
+        Assert.Contains("UNLOCKED\n(AchThievesGuild)\nThieves Guild", play.Screen);
+    }
 }

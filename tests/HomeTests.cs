@@ -121,7 +121,7 @@ public class HomeTests
         play.Load("PrototypeMenu");
         Assert.Contains("(NewsPhoto)", play.Screen);
         play.Do("click MainMenu/CanvasOver/ShareButton");
-        string shot = Path.Combine(play.Folder, "MissionUnpossible.jpg");
+        string shot = Path.Combine(play.Folder, StatePlayer.ShareManager.ScreenShootName);
         Assert.Contains("Valtoria embassy finds its secrets", File.ReadAllText(shot));
         Assert.Contains("startActivity android.content.Intent(action=ACTION_SEND, android.content.Intent.EXTRA_STREAM=android.net.Uri.parse(file://" + shot + "), type=image/jpeg)", play.Printed);
         play.Do("click MainMenu/CanvasDialog/Newspaper/Area", "wait 1");
