@@ -66,7 +66,6 @@ public static partial class Scenes
         AffectionFill(menu.MissionMenu.Grid.MainItem.ItemFunder.FunderBar);
         foreach (MissionGridItem item in menu.MissionMenu.Grid.Items) AffectionFill(item.ItemFunder.FunderBar);
         AffectionFill(menu.MissionMenu.Details.FunderBar);
-        // The bars the game scales on x are pictures, so the screen shows their share.
         MCReward reward = menu.CanvasDialog.DialogMissionComplete.RewardObj;
         Bars(heat, fame.FameFill, reward.HeatFill, reward.FameFill, menu.VacationMenu.HeatBar.FillBar, menu.VacationMenu.HeatBar.ReductionBar);
         foreach (AgentStatMM stat in menu.AgentDetails.StatUI) Bars(stat, stat.Bonus);
@@ -341,6 +340,7 @@ public static partial class Scenes
         bar.Fill.gameObject.AddComponent<Image>();
     }
 
+    /// <summary>The bars the game scales on x are pictures, so the screen shows their share.</summary>
     private static void Bars(params Component[] bars)
     {
         foreach (Component bar in bars) bar.gameObject.AddComponent<Image>();

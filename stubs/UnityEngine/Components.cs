@@ -1,6 +1,6 @@
 // Stand-in for the engine's own components the game drives: Animator (keeps the state it was
-// told to play, and calls its default clip's events on time), AudioSource (records play and stop; there is no sound here), renderers, and the
-// text-mesh types the UI extension files name.
+// told to play, and calls its default clip's events on time), AudioSource (records play and
+// stop; there is no sound here), renderers, and the text-mesh types the UI extension files name.
 using System;
 using System.Collections.Generic;
 

@@ -444,8 +444,9 @@ namespace UnityEngine
 
         /// <summary>The screen as a person reads it: the active objects in tree order, each
         /// Text's text, each Image's sprite as (name), a bar (an Image partly filled or scaled
-        /// on x) as (name share%), named by its sprite or else its object, InputFields and Sliders as &lt;path:
-        /// value&gt;, and [path] for each object that takes pointer events and is not covered.</summary>
+        /// on x) as (name share%), named by its sprite or else its object, InputFields and
+        /// Sliders as &lt;path: value&gt;, and [path] for each object that takes pointer events
+        /// and is not covered.</summary>
         public static string Render()
         {
             StringBuilder sb = new StringBuilder();
