@@ -86,7 +86,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.Components.ToArray())
-                    if (c is Behaviour m && m.Started && m.Enabled && !m.Destroyed && m.gameObject.activeInHierarchy)
+                    if ((c is MonoBehaviour || c is Animator) && c is Behaviour m && m.Started && m.Enabled && !m.Destroyed && m.gameObject.activeInHierarchy)
                         Send(m, "Update");
             }
             RunCoroutines(false);
