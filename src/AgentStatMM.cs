@@ -55,8 +55,8 @@ public class AgentStatMM : MonoBehaviour
                 // base 90 and bonus 20, only 10 counts.
                 bonus = Mathf.Min(bonus, PlayerData.Settings.AgentStatCap - data.Stat.Brain);
                 // The bonus scale is relative to the base bar, not to the cap, and negated; base
-                // 50 and bonus 10 give -0.2. A base of zero divides by zero.
-                _bonusdval = (bonus / data.Stat.Brain) * -1;
+                // 50 and bonus 10 give -0.2. A base of zero has no bar to scale, so it gives 0.
+                _bonusdval = data.Stat.Brain > 0 ? (bonus / data.Stat.Brain) * -1 : 0;
                 break;
 
             case AgentStatType.Charm:
@@ -64,7 +64,7 @@ public class AgentStatMM : MonoBehaviour
                 _maindval = val / PlayerData.Settings.AgentStatCap;
 
                 bonus = Mathf.Min(bonus, PlayerData.Settings.AgentStatCap - data.Stat.Charm);
-                _bonusdval = (bonus / data.Stat.Charm) * -1;
+                _bonusdval = data.Stat.Charm > 0 ? (bonus / data.Stat.Charm) * -1 : 0;
                 break;
 
             case AgentStatType.Lethality:
@@ -72,7 +72,7 @@ public class AgentStatMM : MonoBehaviour
                 _maindval = val / PlayerData.Settings.AgentStatCap;
 
                 bonus = Mathf.Min(bonus, PlayerData.Settings.AgentStatCap - data.Stat.Lethality);
-                _bonusdval = (bonus / data.Stat.Lethality) * -1;
+                _bonusdval = data.Stat.Lethality > 0 ? (bonus / data.Stat.Lethality) * -1 : 0;
                 break;
 
             case AgentStatType.Stealth:
@@ -80,7 +80,7 @@ public class AgentStatMM : MonoBehaviour
                 _maindval = val / PlayerData.Settings.AgentStatCap;
 
                 bonus = Mathf.Min(bonus, PlayerData.Settings.AgentStatCap - data.Stat.Stealth);
-                _bonusdval = (bonus / data.Stat.Stealth) * -1;
+                _bonusdval = data.Stat.Stealth > 0 ? (bonus / data.Stat.Stealth) * -1 : 0;
                 break;
 
                 default:

@@ -60,9 +60,14 @@ public class ApplyAgencyButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        // Convert.ToInt32 throws on non-numeric text. An empty field gives 0, which the clamp
-        // raises to 1.
-        int newvalue = Convert.ToInt32(_inputfield.text);
+        // Non-numeric or empty text changes nothing: the field shows the current level again.
+        int newvalue;
+        if (!int.TryParse(_inputfield.text, out newvalue))
+        {
+            UpdateValue();
+            _clicked = false;
+            yield break;
+        }
         // Keeps the level within 1..AgencyLevelCap. For example, with a cap of 10, an entry of 15
         // becomes 10.
         newvalue = Mathf.Clamp(newvalue, 1, PlayerData.Agency.AgencyLevelCap);

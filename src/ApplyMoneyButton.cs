@@ -52,9 +52,11 @@ public class ApplyMoneyButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        // The text is parsed before the wait, so invalid text throws here and nothing is saved.
-        // There is no clamp, so negative values are accepted.
-        int newvalue = Convert.ToInt32(_inputfield.text);
+        // The text is parsed before the wait; invalid text keeps the current money. There is no
+        // clamp, so negative values are accepted.
+        int newvalue;
+        if (!int.TryParse(_inputfield.text, out newvalue))
+            newvalue = PlayerData.Money;
 
 		yield return new WaitForSeconds(0.3f);
 

@@ -54,8 +54,10 @@ public class BribeDialog : MonoBehaviour
     public void Show()
     {
         gameObject.SetActive(true);
-        // Stops a running close so it can't deactivate the dialog just shown.
+        // Stops a running close so it can't deactivate the dialog just shown, and puts back the
+        // position that close may have moved off-screen.
         StopAllCoroutines();
+        transform.localPosition = _defposition;
         StartCoroutine("show");
     }
 

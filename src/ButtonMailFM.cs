@@ -29,8 +29,7 @@ public class ButtonMailFM : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
         yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
-        // The subject goes into the mailto URL unescaped; the underscores keep its main part free
-        // of spaces.
+        // The subject is escaped for the mailto URL, so the platform's space reads as %20.
         string subject = "Mission_Unpossible_Feedback";
         if (Application.platform == RuntimePlatform.Android)
         {
@@ -40,7 +39,7 @@ public class ButtonMailFM : MonoBehaviour, IPointerClickHandler
         {
             subject += " Windows Phone";
         }
-        Application.OpenURL("mailto:feedback@studio.example?subject=" + subject);
+        Application.OpenURL("mailto:feedback@studio.example?subject=" + System.Uri.EscapeDataString(subject));
         // Waits a few physics steps before allowing another click, so the mail app is not opened
         // twice.
         yield return new WaitForSeconds(Time.fixedDeltaTime * 3);

@@ -13,8 +13,9 @@ public class ButtonOKMC : MonoBehaviour, IPointerClickHandler
     public void Show()
     {
         gameObject.SetActive(true);
-        // Unlike the other show methods, running coroutines are not stopped here, so a second Show
-        // overlaps the first and the first to finish clears IsPlaying early.
+        // An earlier show still running is stopped, so it cannot clear IsPlaying early; a running
+        // click is left to finish.
+        StopCoroutine("show");
         StartCoroutine("show");
     }
 

@@ -10,7 +10,7 @@ public class CircleDecor:MonoBehaviour {
 	void Awake () {
 		_animator = GetComponent<Animator> ();
 	}
-	void Start () {
+	void OnEnable () {
 		StartCoroutine ("play");
 	}
 	void OnDisable () {

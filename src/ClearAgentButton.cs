@@ -12,11 +12,16 @@ public class ClearAgentButton : MonoBehaviour, IPointerClickHandler
     private bool _clicked;
 
     /// <summary>
-    /// The coroutine is not stopped here, so a running click still finishes and clears the flag
-    /// itself.
+    /// Disabling stops a running click, so its end is done here: the menu state comes back and the
+    /// slots are rebuilt.
     /// </summary>
     private void OnDisable()
     {
+        if (_clicked)
+        {
+            StatePlayer.MainMenuManager.State = MainMenuState.MissionMenu;
+            StatePlayer.MainMenuManager.MissionMenu.Details.InitAgentSlots();
+        }
         _clicked = false;
     }
 

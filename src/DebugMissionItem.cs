@@ -23,8 +23,10 @@ public class DebugMissionItem : MonoBehaviour
         if (_inputfield == null)
             _inputfield = GetComponent<InputField>();
 
-        // Throws on non-numeric or empty text.
-        int newvalue = Convert.ToInt32(_inputfield.text);
+        // Non-numeric or empty text keeps the current mission.
+        int newvalue;
+        if (!int.TryParse(_inputfield.text, out newvalue))
+            newvalue = MissionOrder;
 
         // Clamps to 0..Count-1. For example, with 5 missions an entry of 9 becomes 4.
         newvalue = Mathf.Clamp(newvalue, 0, PlayerData.MissionListII.AllMissions.Count - 1);

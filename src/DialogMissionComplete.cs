@@ -119,6 +119,8 @@ public class DialogMissionComplete : MonoBehaviour {
 		while (HeaderObj.IsPlaying) {
 			yield return new WaitForEndOfFrame();
 		}
+		// A click made during the header is not kept for the reward step.
+		SkipFlag = false;
 	}
 
 	private IEnumerator showreward() {

@@ -33,7 +33,7 @@ public class DialogShop : MonoBehaviour
     /// </summary>
     public int SlotIndex = -1;
 
-    private List<ShopItem> _items;
+    private List<ShopItem> _items = new List<ShopItem>();
     private Vector3 _defpos;
     private Vector3 _contentdefpos;
 

@@ -26,11 +26,16 @@ public class FundItemTutorial : TutorialItem
 
     #region Monobehavior Methods
     /// <summary>
-    /// The trigger list is cleared, so a later restore doesn't move items from an earlier run.
+    /// Items still lifted while the step waits go back to their list, and the trigger list is
+    /// cleared, so a later restore doesn't move items from an earlier run.
     /// </summary>
     void OnDisable()
     {
         StopAllCoroutines();
+        if (State == TutorialItemState.Waiting)
+        {
+            setTriggersToDefault();
+        }
         State = TutorialItemState.None;
 
         _triggers = new List<FundItemTrigger>();
@@ -84,8 +89,7 @@ public class FundItemTutorial : TutorialItem
     private void setTriggersToTutor()
     {
         _triggers = new List<FundItemTrigger>();
-        // The scale list is not reset here, so it keeps growing across runs; entries are read by
-        // index alongside the other lists.
+        _trilocalscale = new List<Vector3>();
         _trilocalpos = new List<Vector2>();
         _triparents = new List<Transform>();
         _triroots = new List<Transform>();
@@ -94,9 +98,8 @@ public class FundItemTutorial : TutorialItem
         foreach (FunderListItem item in StatePlayer.MainMenuManager.FunderMenu.MenuList.Items)
         {
             // A trigger is added every time, so a step shown again adds another trigger to the
-            // same item.
-            item.gameObject.AddComponent<FundItemTrigger>();
-            FundItemTrigger trigger = item.GetComponent<FundItemTrigger>();
+            // same item; the new one is used, since an earlier one may have been clicked.
+            FundItemTrigger trigger = item.gameObject.AddComponent<FundItemTrigger>();
 
             trigger.ItemSource = this;
 
@@ -124,11 +127,12 @@ public class FundItemTutorial : TutorialItem
     }
 
     /// <summary>
-    /// Restores each item in the same order as recorded; the indexes of all the lists must match.
+    /// Restores the items in the reverse of the recorded order, since each slot was recorded after
+    /// the items before it had left; the indexes of all the lists must match.
     /// </summary>
     private void setTriggersToDefault()
     {
-        for (int i = 0; i < _triggers.Count; i++)
+        for (int i = _triggers.Count - 1; i >= 0; i--)
         {
             _triggers[i].transform.SetParent(_triroots[i]);
             _triggers[i].transform.localPosition = _trilocalpos[i];

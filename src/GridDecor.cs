@@ -9,7 +9,7 @@ public class GridDecor:MonoBehaviour {
 	void Awake () {
 		_animator = GetComponent<Animator> ();
 	}
-	void Start () {
+	void OnEnable () {
 		StartCoroutine ("play");
 	}
 	void OnDisable () {

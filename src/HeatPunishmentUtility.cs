@@ -57,9 +57,8 @@ public static class HeatPunishmentUtility {
 		p.HeatRefresh = (int)(Random.Range(0.8f, 1.2f) * (pointPool * PlayerData.Settings.HeatRefreshPerPoint));
 		int deathCap = (int)(pointPool / PlayerData.Settings.PunishmentDeathPoint);
 		deathCap = Mathf.Min(deathCap, PlayerData.PlayerAgent.Count);
-		// The int Random.Range excludes deathCap, so the deaths are 0..deathCap-1, and always 0
-		// when the cap is 0 or 1.
-		p.DeathPenalty = Random.Range(0, deathCap);
+		// The int Random.Range excludes its upper bound, so deathCap + 1 gives 0..deathCap deaths.
+		p.DeathPenalty = Random.Range(0, deathCap + 1);
 		pointPool -= p.DeathPenalty * PlayerData.Settings.PunishmentDeathPoint;
 		// E.g. pool 300, death cost 100, one death: 200 left; at 50 per money point that is a
 		// penalty of 4.

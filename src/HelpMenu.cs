@@ -47,9 +47,9 @@ public class HelpMenu : MonoBehaviour
                 // top.
                 if(replace)
                 {
-                    Vector3 pos = Contents[_selectedorder].position;
+                    Vector2 pos = Contents[_selectedorder].anchoredPosition;
                     pos.y = 0.0f;
-                    Contents[_selectedorder].position = pos;
+                    Contents[_selectedorder].anchoredPosition = pos;
                 }
                 Items[_selectedorder].SetImage(true);
                 Contents[_selectedorder].gameObject.SetActive(true);

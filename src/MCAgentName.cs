@@ -126,11 +126,10 @@ public class MCAgentName : MonoBehaviour {
 	public void Skip() {
 		StopAllCoroutines();
 		StatePlayer.MusicManager.StopSFX(SFXType.Text);
-		if ((PlayerData.PlayerAgent[_agentexp.Order].Level >= PlayerData.Settings.AgentLevelCap)) {
+		if (_agentexp.TotalExp >= 0 && (PlayerData.PlayerAgent[_agentexp.Order].Level >= PlayerData.Settings.AgentLevelCap)) {
 			maxed();
 		}
-		
-		if ((_agentexp.TotalExp >= PlayerData.PlayerAgent[_agentexp.Order].NextExp) &&
+		else if ((_agentexp.TotalExp >= PlayerData.PlayerAgent[_agentexp.Order].NextExp) &&
 		         (PlayerData.PlayerAgent[_agentexp.Order].NextExp > 0)) {
 			lvUp();
 		}

@@ -114,8 +114,8 @@ public class MCFunder : MonoBehaviour {
 				FunderAmount.text = "+" + (aff.TotalAffection - data.Affection);
 			}
 			else {
-				// For a loss this shows the size of the drop without a minus sign.
-				FunderAmount.text = "" + (data.Affection - aff.TotalAffection);
+				// A loss shows with its minus sign, as the count-down does.
+				FunderAmount.text = "" + (aff.TotalAffection - data.Affection);
 			}
 			data.Affection = aff.TotalAffection;
 			FunderBar.Set(data);

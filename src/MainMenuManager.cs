@@ -490,11 +490,11 @@ public class MainMenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This coroutine does not set State to None at the start, so input is still handled during the
-	/// closing delays.
+	/// State is None during the closing delays, so no other input starts a second transition.
 	/// </summary>
 	IEnumerator agentmissionlist() {
 		MainMenuState prevstate = State;
+		State = MainMenuState.None;
 		if(prevstate == MainMenuState.MissionMenu && MissionMenu.State == MissionMenuState.Details) {
 			MissionMenu.Details.Close();
 			yield return new WaitForSeconds(0.1f);
@@ -1252,6 +1252,11 @@ public class MainMenuManager : MonoBehaviour {
 		MainMenuState prevstate = State;
 		State = MainMenuState.None;
 
+		// The capture is written at the end of the frame, so it is taken a frame ahead and the
+		// share then finds this screen's file.
+		Application.CaptureScreenshot(StatePlayer.ShareManager.ScreenShootName);
+		yield return new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		StatePlayer.ShareManager.ShareScreenshot();
 		// Waits three frames so the share manager can capture the screen and set ShareFlag before
 		// the flag is polled. State is then put back to what it was before sharing.

@@ -33,6 +33,9 @@ public class MissionGrid : MonoBehaviour {
             _animator = GetComponent<Animator>();
 
         gameObject.SetActive(true);
+        // A close still running would move the grid off screen and disable it.
+        StopAllCoroutines();
+        transform.position = _defpos;
         StartCoroutine("show");
     }
 

@@ -51,10 +51,10 @@ public class MissionGridItem : MonoBehaviour, IPointerDownHandler, IPointerClick
     /// </summary>
     private void setMission()
     {
-        // Names of 20 or more characters are cut to the first 17 characters plus dots, so every
-        // shown title fits the same width.
+        // Names of 20 or more characters are cut to the first 17 characters plus three dots, so no
+        // shown title is longer than 20 characters.
         if (Mission.MissionName.Length >= 20)
-            Title.text = Mission.MissionName.Substring(0, 17) + ".....";
+            Title.text = Mission.MissionName.Substring(0, 17) + "...";
         else
             Title.text = Mission.MissionName;
 

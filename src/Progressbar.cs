@@ -31,19 +31,21 @@ public class Progressbar : MonoBehaviour
         // Reset Progress
         CurrentNode = 0;
 
-        // Load new nodes
+        // Load new nodes, in place of the nodes of an earlier load
+        if (_pnodes != null)
+            foreach (Animator node in _pnodes) Destroy(node.gameObject);
         _pnodes = new List<Animator>();
         // Nodes are spread evenly along the bar: with 5 nodes the anchors sit at 0, 0.25, 0.5,
-        // 0.75 and 1. A nodeCount of 1 divides by zero, giving a NaN anchor. Old nodes are not
-        // destroyed here.
+        // 0.75 and 1. A single node sits at 0.
         for(int i = 0;i < nodeCount;i ++)
         {
             Animator obj = (Animator)Instantiate(TProgressNode);
             obj.transform.SetParent(transform);
             RectTransform rt = obj.GetComponent<RectTransform>();
+            float x = nodeCount > 1 ? (float)i / (nodeCount - 1) : 0f;
             rt.anchoredPosition = new Vector2(0f, .5f);
-            rt.anchorMin = new Vector2((float)i / (nodeCount - 1), .5f);
-            rt.anchorMax = new Vector2((float)i / (nodeCount - 1), .5f);
+            rt.anchorMin = new Vector2(x, .5f);
+            rt.anchorMax = new Vector2(x, .5f);
             _pnodes.Add(obj);
             
         }
@@ -80,11 +82,10 @@ public class Progressbar : MonoBehaviour
     private IEnumerator activatenode(int destNode)
     {
         IsPlaying = true;
-        // When already on destNode, _destnode keeps its previous value and CurrentNode is set from
-        // it, so the same node is assumed.
+        // When already on destNode, only the node is marked current again.
+        _destnode = destNode;
         if (CurrentNode != destNode)
         {
-            _destnode = destNode;
             StartCoroutine("endnode", _pnodes[CurrentNode]);
 
             float startsx = Fill.localScale.x;

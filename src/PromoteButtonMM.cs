@@ -9,10 +9,14 @@ using UnityEngine.EventSystems;
 public class PromoteButtonMM : MonoBehaviour, IPointerClickHandler 
 {
 	/// <summary>
-	/// No OnDisable reset here, so disabling during the delay leaves _clicked set and the button
-	/// ignoring clicks.
+	/// Disabling during the delay stops the click, so OnDisable clears it.
 	/// </summary>
 	bool _clicked;
+	
+	void OnDisable()
+	{
+		_clicked = false;
+	}
 	
 	public void OnPointerClick(PointerEventData eventData)
 	{

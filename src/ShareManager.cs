@@ -25,8 +25,8 @@ public class ShareManager
     {
         // ShareFlag is raised only for the duration of this synchronous call.
         ShareFlag = true;
-        // The capture is written asynchronously at the end of the frame, so the file may not exist
-        // yet when the intent starts.
+        // The capture is written asynchronously at the end of the frame; the caller captures a
+        // frame ahead, so the intent finds the file.
         Application.CaptureScreenshot(ScreenShootName);
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");

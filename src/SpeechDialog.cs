@@ -26,8 +26,8 @@ public class SpeechDialog:MonoBehaviour {
 		}
 	}
 	void Update () {
-		// A mouse release while typing finishes the current node at once. In Waiting or Finished
-		// state the release does nothing here.
+		// A mouse release while typing finishes the current node at once. In Opening, Waiting or
+		// Finished state the release does nothing here.
 		if (Input.GetMouseButtonUp (0) && State == DialogState.Playing) {
 			Skip();
 		}
@@ -36,7 +36,7 @@ public class SpeechDialog:MonoBehaviour {
 		StopAllCoroutines ();
 	}
 	public void Show (string speech) {
-		State = DialogState.Playing;
+		State = DialogState.Opening;
 		_speech = speech;
 		if (_animator == null) {
 			_animator = GetComponent<Animator>();
@@ -53,7 +53,7 @@ public class SpeechDialog:MonoBehaviour {
 		StartCoroutine ("show");
 	}
 	IEnumerator show () {
-		State = DialogState.Playing;
+		State = DialogState.Opening;
 		_animator.Play ("show");
 		// Typing starts only after the show animation has had 0.35 s.
 		yield return new WaitForSeconds (0.35f);

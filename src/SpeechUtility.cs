@@ -4,12 +4,16 @@ using System.Collections.Generic;
 
 public static class SpeechUtility
 {
+	static SpeechBehaviour _lastScene;
+
 	/// <summary>
-	/// Builds a chain of speech objects, each a child of the one before. Returns the root, or null
-	/// when the text holds no "[".
+	/// Builds a chain of speech objects, each a child of the one before, in place of the chain built
+	/// before. Returns the root, or null when the text holds no "[".
 	/// </summary>
 	public static SpeechBehaviour GenerateSpeechDialog(string speechDialog)
 	{
+        if (_lastScene != null)
+            UnityEngine.Object.Destroy(_lastScene.gameObject);
         SpeechBehaviour scene = null;
         List<string> speeches = getSplittedSpeech(speechDialog);
         if (speeches.Count > 0)
@@ -23,6 +27,7 @@ public static class SpeechUtility
                 parent = speech.transform;
             }
         }
+        _lastScene = scene;
         return scene;
 	}
 

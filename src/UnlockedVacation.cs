@@ -27,7 +27,9 @@ public class UnlockedVacation : MonoBehaviour
 
     void spawnItems()
     {
-        // Rebuilt on every show; rewards whose ID has no VacationData are skipped.
+        // Rebuilt on every show, in place of the cards of an earlier show; rewards whose ID has no
+        // VacationData are skipped.
+        foreach (UnlockedVacationItem old in Items) Destroy(old.gameObject);
         Items = new List<UnlockedVacationItem>();
         foreach (AgencyReward reward in PlayerData.Agency.AgencyLevels[PlayerData.Agency.CurrentLevel].Rewards)
         {

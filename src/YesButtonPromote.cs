@@ -10,9 +10,13 @@ public class YesButtonPromote : MonoBehaviour, IPointerClickHandler
     private bool _clicked;
 
     /// <summary>
-    /// There is no OnDisable reset here, so disabling the object mid-coroutine stops it and leaves
-    /// _clicked stuck at true.
+    /// Disabling the object mid-coroutine stops it, so the flag is cleared here.
     /// </summary>
+    private void OnDisable()
+    {
+        _clicked = false;
+    }
+
     public void OnPointerClick(PointerEventData eventData)
     {
         if (!_clicked)

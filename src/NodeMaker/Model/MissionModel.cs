@@ -31,6 +31,8 @@ namespace NodeMaker.Model
 
     public class Dice : BaseObject
     {
+        private static System.Random random = new System.Random();
+
         public Dice()
         {
         }
@@ -45,9 +47,7 @@ namespace NodeMaker.Model
         /// </summary>
         public bool IsSucced(double userChance)
         {
-            // A new Random per call takes a time-based seed, so calls made close together can
-            // return the same roll.
-            System.Random random = new System.Random();
+            // One generator serves every roll, so rolls made close together stay independent.
             if (userChance > random.NextDouble())
             {
                 return true;
