@@ -25,7 +25,9 @@ public class UnlockedFunder : MonoBehaviour
 
     void spawnItems()
     {
-        // A new list each show; rewards whose ID has no FunderData are skipped.
+        // A new list each show, in place of the cards of an earlier show; rewards whose ID has no
+        // FunderData are skipped.
+        foreach (UnlockedFunderItem old in Items) Destroy(old.gameObject);
         Items= new List<UnlockedFunderItem>();
         foreach (AgencyReward reward in PlayerData.Agency.AgencyLevels[PlayerData.Agency.CurrentLevel].Rewards)
 		{

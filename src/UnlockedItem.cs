@@ -25,7 +25,9 @@ public class UnlockedItem : MonoBehaviour
 
 	void spawnItems()
 	{
-		// Rebuilt on every show; rewards whose ID has no ItemData are skipped.
+		// Rebuilt on every show, in place of the cards of an earlier show; rewards whose ID has no
+		// ItemData are skipped.
+		foreach (UnlockedItemItem old in Items) Destroy(old.gameObject);
 		Items = new List<UnlockedItemItem>();
 		foreach (AgencyReward reward in PlayerData.Agency.AgencyLevels[PlayerData.Agency.CurrentLevel].Rewards)
 		{

@@ -165,11 +165,16 @@ public class AgencyTests
         play.Do("click MainMenu/CanvasDialog/DialogMissionComplete/OKButton", "wait 2");
         Assert.Contains("New Agency Rank: Licensed Agency\nYou can now recruit level 2 agents.\nMax Heat increased to 300.", play.Screen);
         play.Do("tap", "wait 5");
-        Assert.Contains("(NightGoggles)\n(Laptop)\nNEW ITEMS IN THE SHOP\n(MountainLodge)\nNEW VACATIONS\n(NovaLabs)\n(DailyLedger)\n(MuseumTrust)\n(SilverCabs)\nNEW FUNDERS", play.Screen);
+        const string unlocks = "(NightGoggles)\n(Laptop)\nNEW ITEMS IN THE SHOP\n(MountainLodge)\nNEW VACATIONS\n(NovaLabs)\n(DailyLedger)\n(MuseumTrust)\n(SilverCabs)\nNEW FUNDERS";
+        Assert.Contains(unlocks, play.Screen);
         Assert.Equal(2, PlayerPrefs.GetInt("agencylevel", 0));
         Assert.All(new[] { 2, 3, 4, 5 }, id => Assert.Equal(FunderStatus.Unlocked, Funder(id).Status));
         Assert.Contains("<item id=\"4\" status=\"1\" />", PlayerPrefs.GetString("itemdata", ""));
         Assert.Contains("<vacation id=\"1\" status=\"1\" />", PlayerPrefs.GetString("vacationdata", ""));
+        // Shown again, the reveal holds each card once.
+        StatePlayer.MainMenuManager.CanvasDialog.DialogAgencyLvUp.Show();
+        play.Do("wait 2", "tap", "wait 5");
+        Assert.Contains("Licensed Agency\n" + unlocks, play.Screen);
         play.Do("tap", "wait 2");
         Assert.False(play.Shows("MainMenu/CanvasDialog/DialogAgencyLvUp"));
     }
@@ -320,7 +325,12 @@ public class AgencyTests
 
         play.Do("tap", "wait 1", "click Tutorial/TutorialCanvas/Funds", "wait 2");
         Assert.Contains("Tap a funder to see what they offer.", play.Screen);
-        play.Do("click Tutorial/TutorialCanvas/Funder(Clone)#2", "wait 2");
+        // The lifted rows go back to their list in their order.
+        Assert.True(Engine.Click("Tutorial/TutorialCanvas/Funder(Clone)#2"));
+        Engine.Frame();
+        Transform rows = StatePlayer.MainMenuManager.FunderMenu.MenuList.ItemParent;
+        Assert.Equal(new[] { "City Hall", "Harbor Union" }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).GetComponent<FunderListItem>().NameText.text));
+        play.Do("wait 2");
         Assert.Contains("Harbor Union", play.Screen);
 
         play.Do("back", "wait 2", "back", "wait 2", "click MainMenu/Home/Agents", "wait 2", "click MainMenu/AgentList/ListContent/Agent(Clone)", "wait 2");
@@ -330,6 +340,21 @@ public class AgencyTests
         Assert.Contains("To the T\nACHIEVEMENT UNLOCKED", play.Screen);
         Assert.All(PlayerData.TutorialData, t => Assert.Equal(TutorialDataStatus.Played, t.Status));
         Assert.DoesNotContain("status=\"0\"", PlayerPrefs.GetString("tutorialdata", ""));
+    }
+
+    [Fact]
+    public void TheFunderLessonPutsTheRowsItLiftedBackWhenItsListCloses()
+    {
+        Play play = AtHome(() =>
+        {
+            PlayerData.TutorialData[5].Status = TutorialDataStatus.Unplayed;
+            PlayerData.MainMissionManager.NextMission();
+        });
+        play.Do("tap", "wait 1", "click Tutorial/TutorialCanvas/Funds", "wait 2");
+        Assert.True(play.Shows("Tutorial/TutorialCanvas/Funder(Clone)#2"));
+        StatePlayer.MainMenuManager.FunderMenu.gameObject.SetActive(false);
+        Assert.False(play.Shows("Tutorial/TutorialCanvas/Funder(Clone)#2"));
+        Assert.Equal(2, StatePlayer.MainMenuManager.FunderMenu.MenuList.ItemParent.childCount);
     }
 
     [Fact]

@@ -94,6 +94,12 @@ public class HomeTests
         play.Do("click " + Speech + "/ButtonOK", "wait 1");
         Assert.False(play.Shows(Speech));
         Assert.True(play.Shows("MainMenu/Home/Agents"));
+
+        // A tap while the box is still opening leaves its line to be typed.
+        StatePlayer.MainMenuManager.CanvasDialog.DialogSpeech.Show("[Iris]Pack your bags.");
+        play.Do("tap");
+        Assert.Contains("Iris\nPack your bags.", play.Screen);
+        Assert.Equal("", play.Errors);
     }
 
     [Fact]
@@ -165,6 +171,13 @@ public class HomeTests
         play.Do("click MainMenu/AgentDetails/Prev");
         Assert.Contains("Ann Doe", play.Screen);
         Assert.Equal(AgentState.Idle, StatePlayer.MainMenuManager.AgentDetails.AgentObject.State);
+
+        // A stat with no points of its own shows its item's bonus with an empty bar.
+        AgentData ann = PlayerData.PlayerAgent[0];
+        ann.Stat.Brain = 0;
+        ann.Items[0] = PlayerData.ItemData.First(i => i.BuffType == AgentStatType.Brain).Clone();
+        play.Do("click MainMenu/AgentDetails/Next", "click MainMenu/AgentDetails/Prev");
+        Assert.Contains("(Brain 0%)\nBRAIN\n" + ann.Items[0].BuffAmount + "\n(Bonus 0%)\n", play.Screen);
     }
 
     [Fact]
@@ -243,7 +256,12 @@ public class HomeTests
     public void TheShopSellsAnItemForTheChosenSlotReplacesItAndRefusesLockedOnes()
     {
         Play play = Home(1000, Agent("Ann", AgentType.Swindler, 1, 180));
-        play.Do("click MainMenu/Home/Agents", "click MainMenu/AgentList/ListContent/Agent(Clone)", "click MainMenu/AgentDetails/Item1");
+        play.Do("click MainMenu/Home/Agents", "click MainMenu/AgentList/ListContent/Agent(Clone)");
+        // A shop closed before its items came has none to clear.
+        StatePlayer.MainMenuManager.CanvasDialog.DialogShop.Show();
+        StatePlayer.MainMenuManager.CanvasDialog.DialogShop.Close();
+        play.Do("wait 1", "click MainMenu/AgentDetails/Item1");
+        Assert.Equal("", play.Errors);
         Assert.Contains("Notebook\n+2 Brain\n$100\n", play.Screen);
         play.Do("click " + Shop + "/HeaderCharm", "click " + Shop + "/HeaderBrain", "click " + Shop + "/HeaderCharm");
         Assert.Contains("Silk Tie\n+2 Charm\n$100\n", play.Screen);

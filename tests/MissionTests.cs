@@ -83,6 +83,24 @@ public class MissionTests
     }
 
     [Fact]
+    public void TheProgressBarTakesEachLoadsNodesInPlaceOfTheLast()
+    {
+        Play play = Start("side-01", 1, 99);
+        Progressbar bar = StatePlayer.MissionManager.MissionProgressbar;
+        bar.LoadProgressNodes(3, MissionStatType.Brain);
+        bar.SetActiveNode(2);
+        play.Do("wait 2");
+        bar.LoadProgressNodes(2, MissionStatType.Brain);
+        bar.SetActiveNode(0);
+        play.Do("wait 1");
+        Assert.Equal(0, bar.CurrentNode);
+        Assert.Equal(3, bar.transform.childCount);
+        bar.LoadProgressNodes(1, MissionStatType.Brain);
+        Assert.Equal(0f, bar.transform.GetChild(bar.transform.childCount - 1).GetComponent<RectTransform>().anchorMin.x);
+        Assert.Equal("", play.Errors);
+    }
+
+    [Fact]
     public void TheStatsWindowAddsTheTeamsItems()
     {
         AgentData agent = null;

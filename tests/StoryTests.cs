@@ -175,6 +175,27 @@ public class StoryTests
     }
 
     [Fact]
+    public void SkippingTheResultsShowsAnAgentAtTheLevelCapAsMax()
+    {
+        Play play = Play.Saved(() =>
+        {
+            Play.Hire(99).Level = PlayerData.Settings.AgentLevelCap;
+            Play.Hire(99);
+            PlayerData.MissionData[0].AgentSlot = 2;
+        });
+        StatePlayer.SelectedAgents.AddRange(new[] { 0, 1 });
+        StatePlayer.SelectedMission = 0;
+        play.Load("PrototypeMission");
+        play.PlayMission();
+        play.Do("click Mission/Log", "wait 7.5");
+        string exp = "\n" + StatePlayer.BattleReport.AgentTotalExp[1].TotalExp + " Exp\n";
+        Assert.DoesNotContain(exp, play.Screen);
+        play.Do("tap");
+        Assert.Contains(exp, play.Screen);
+        Assert.Contains("Icon)\nMAX\n", play.Screen);
+    }
+
+    [Fact]
     public void WinningTheStorysFieldMissionBringsItsNewsItsSpeechAndTheNextMission()
     {
         Play play = Saved(0, 99);
