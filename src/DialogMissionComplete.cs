@@ -205,19 +205,19 @@ public class DialogMissionComplete : MonoBehaviour {
 		bool isChanged = false;
 
 		if (!StatePlayer.BattleReport.IsMissionSucceed &&
-		    PlayerData.AchievementManager.Achievements[5].Status == AchievementStatus.NotYetStarted) {
-			PlayerData.AchievementManager.Achievements[5].CurrentProgress++;
+		    PlayerData.AchievementManager.Achievements[AchID.PartOfTheProcess].Status == AchievementStatus.NotYetStarted) {
+			PlayerData.AchievementManager.Achievements[AchID.PartOfTheProcess].CurrentProgress++;
 			SaveGameManager.SaveAchievement();
 			isChanged = true;
 		}
 		//25% success a hard mission
 		if (StatePlayer.BattleReport.IsMissionSucceed && !StatePlayer.IsMainMission &&
-		    PlayerData.AchievementManager.Achievements[12].Status == AchievementStatus.NotYetStarted) {
+		    PlayerData.AchievementManager.Achievements[AchID.Creed].Status == AchievementStatus.NotYetStarted) {
 			MissionStatType currentmission = 
 				MissionUtility.GetMissionFromList(PlayerData.MissionData[StatePlayer.SelectedMission].ID).MissionType;
 			if (currentmission == MissionStatType.Lethality) {
 				
-				PlayerData.AchievementManager.Achievements[12].CurrentProgress++;
+				PlayerData.AchievementManager.Achievements[AchID.Creed].CurrentProgress++;
 				SaveGameManager.SaveAchievement();
 				isChanged = true;
 			}
@@ -225,34 +225,34 @@ public class DialogMissionComplete : MonoBehaviour {
 		//50% FINISH MANSION
 		if (StatePlayer.BattleReport.IsMissionSucceed &&
 		    StatePlayer.IsMainMission &&
-		    PlayerData.AchievementManager.Achievements[13].Status == AchievementStatus.NotYetStarted &&
+		    PlayerData.AchievementManager.Achievements[AchID.ItsNotBlue].Status == AchievementStatus.NotYetStarted &&
 		    PlayerData.MainMissionManager.Data.ID == "11") {
-			PlayerData.AchievementManager.Achievements[13].CurrentProgress++;
+			PlayerData.AchievementManager.Achievements[AchID.ItsNotBlue].CurrentProgress++;
 			SaveGameManager.SaveAchievement();
 			isChanged = true;
 		}
 		//25% FINISH POLICE OFFICE
 		if (StatePlayer.BattleReport.IsMissionSucceed &&
 		    StatePlayer.IsMainMission &&
-		    PlayerData.AchievementManager.Achievements[20].Status == AchievementStatus.NotYetStarted &&
+		    PlayerData.AchievementManager.Achievements[AchID.KnightInNoArmor].Status == AchievementStatus.NotYetStarted &&
 		    PlayerData.MainMissionManager.Data.ID == "10") {
-			PlayerData.AchievementManager.Achievements[20].CurrentProgress++;
+			PlayerData.AchievementManager.Achievements[AchID.KnightInNoArmor].CurrentProgress++;
 			SaveGameManager.SaveAchievement();
 			isChanged = true;
 		}
 		//25% FINISH FINQUARTERS
 		if (StatePlayer.BattleReport.IsMissionSucceed &&
 		    StatePlayer.IsMainMission &&
-		    PlayerData.AchievementManager.Achievements[22].Status == AchievementStatus.NotYetStarted &&
+		    PlayerData.AchievementManager.Achievements[AchID.WhatsNext].Status == AchievementStatus.NotYetStarted &&
 		    PlayerData.MainMissionManager.Data.ID == "16") {
-			PlayerData.AchievementManager.Achievements[22].CurrentProgress++;
+			PlayerData.AchievementManager.Achievements[AchID.WhatsNext].CurrentProgress++;
 			SaveGameManager.SaveAchievement();
 			isChanged = true;
 		}
 		//+ APPLIED -
 		if (StatePlayer.BattleReport.IsMissionSucceed &&
-		    PlayerData.AchievementManager.Achievements[19].Status == AchievementStatus.NotYetStarted) {
-			PlayerData.AchievementManager.Achievements[19].CurrentProgress++;
+		    PlayerData.AchievementManager.Achievements[AchID.BusyYear].Status == AchievementStatus.NotYetStarted) {
+			PlayerData.AchievementManager.Achievements[AchID.BusyYear].CurrentProgress++;
 			SaveGameManager.SaveAchievement();
 			isChanged = true;
 		}

@@ -287,8 +287,8 @@ public class MissionManager : MonoBehaviour {
 					_recentname=Agents[id].Data.FirstName;
 					
 					if(ev.Type==EventTypeIII.Die){
-						if(PlayerData.AchievementManager.Achievements[1].Status==AchievementStatus.Incomplete){
-							PlayerData.AchievementManager.Achievements[1].CurrentProgress++;
+						if(PlayerData.AchievementManager.Achievements[AchID.CasketBudget].Status==AchievementStatus.Incomplete){
+							PlayerData.AchievementManager.Achievements[AchID.CasketBudget].CurrentProgress++;
 							SaveGameManager.SaveAchievement();
 							StatePlayer.AchievementNotification.ShowAchievements();
 						}
