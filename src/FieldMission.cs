@@ -437,7 +437,7 @@ public class MissionUtility
 		data.MoneyReward 		= (int)(Random.Range(1,(int)rewardPoint) * PlayerData.Settings.MRewardToGold);
 		rewardPoint 			= rewardPoint - (data.MoneyReward / PlayerData.Settings.MRewardToGold);
 		// Fame takes whatever points remain after slots and money.
-		data.FameReward			= (int)((float)rewardPoint * PlayerData.Settings.MRewardToFame);
+		data.FameReward			= (int)(rewardPoint * PlayerData.Settings.MRewardToFame);
 		#endregion
   
 		#region Difficulty
@@ -615,7 +615,7 @@ public class MissionUtility
 		}
 		else
 		{
-			float a 			= (float)missionLevel;
+			float a 			= missionLevel;
 			float m1 			= 0.32f; 
 			float m2 			= 0.68f; 
 			float m3 			= PlayerData.Settings.MLevelToDifficulties;
@@ -641,7 +641,7 @@ public class MissionUtility
         }
         else
         {
-			float a 			= (float)missionLevel;
+			float a 			= missionLevel;
 			float m1 			= 0.15f; 
 			float m2 			= 0.95f; 
 			float m3 			= PlayerData.Settings.MLevelToDifficulties;

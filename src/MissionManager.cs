@@ -104,7 +104,7 @@ public class MissionManager : MonoBehaviour {
 		// first mission node is always the start.
 		_cnid=0;
 		_currentnodes=new List<BaseNodeIII>();
-		_currentnodes.Add((BaseNodeIII)Mission.Nodes[_cnid]);
+		_currentnodes.Add(Mission.Nodes[_cnid]);
 	}
 
 	private void Update(){
@@ -193,9 +193,9 @@ public class MissionManager : MonoBehaviour {
 		
 		_currentnodes= new List<BaseNodeIII>();
 		if(rollsuccess){
-			_currentnodes.Add((BaseNodeIII)splitNode.SuccessAct);
+			_currentnodes.Add(splitNode.SuccessAct);
 		}else{
-			_currentnodes.Add((BaseNodeIII)splitNode.FailedAct);
+			_currentnodes.Add(splitNode.FailedAct);
 		}
 
 		UpdatePlayerStats();
@@ -341,9 +341,9 @@ public class MissionManager : MonoBehaviour {
 		}
 		_currentnodes= new List<BaseNodeIII>();
 		if(rollsuccess){
-			_currentnodes.Add((BaseNodeIII)funderNode.FulfilledAct);
+			_currentnodes.Add(funderNode.FulfilledAct);
 		}else{
-			_currentnodes.Add((BaseNodeIII)funderNode.UnfulfilledAct);
+			_currentnodes.Add(funderNode.UnfulfilledAct);
 		}
 		
 		State=MissionState.Idle;
@@ -381,7 +381,7 @@ public class MissionManager : MonoBehaviour {
 				MissionSuccess();
 			}else{
 				_cnid++;
-				_currentnodes.Add((BaseNodeIII)Mission.Nodes[_cnid]);
+				_currentnodes.Add(Mission.Nodes[_cnid]);
 				List<int> activeagent= getActiveAgentID();
 				foreach(int id in activeagent){
 					Agents[id].PlayEvent(EventTypeIII.Walk);

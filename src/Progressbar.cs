@@ -39,7 +39,7 @@ public class Progressbar : MonoBehaviour
         // 0.75 and 1. A single node sits at 0.
         for(int i = 0;i < nodeCount;i ++)
         {
-            Animator obj = (Animator)Instantiate(TProgressNode);
+            Animator obj = Instantiate(TProgressNode);
             obj.transform.SetParent(transform);
             RectTransform rt = obj.GetComponent<RectTransform>();
             float x = nodeCount > 1 ? (float)i / (nodeCount - 1) : 0f;
