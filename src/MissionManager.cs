@@ -42,8 +42,8 @@ public class MissionManager : MonoBehaviour {
 			Instantiate(mm);
 		}
 		if(StatePlayer.Analytics==null){
-			var mm= Resources.Load<AnalyticsManager>("AnalyticsManager"); 
-			Instantiate(mm);
+			var am= Resources.Load<AnalyticsManager>("AnalyticsManager"); 
+			Instantiate(am);
 		}
 		State=MissionState.None;
 	}
