@@ -70,7 +70,7 @@ public class MainMissionManager {
 		}else{
 			CurrentMission=Missions[ActiveMission];
 			CollectiveMission m= CurrentMission.GetComponent<CollectiveMission>();
-			FieldMission m2= CurrentMission.GetComponent<FieldMission>();
+			FieldMission fm= CurrentMission.GetComponent<FieldMission>();
 			// A mission with both components is treated as collective; the field branch is only
 			// taken when no CollectiveMission is attached.
 			if(m!=null){
@@ -96,11 +96,11 @@ public class MainMissionManager {
 				}else{
 					Data.FunderID=m.Funder.Data.ID;
 				}
-			}else if(m2!=null){
+			}else if(fm!=null){
 				// A field mission counts as a single step, so one successful run fills it.
 				MaxProgress=1;
 				MissionType=MainMissionType.FieldMission;
-				Data=m2.Data;
+				Data=fm.Data;
 			}
 		}
 	}
