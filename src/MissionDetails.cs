@@ -179,7 +179,7 @@ public class MissionDetails : MonoBehaviour
     /// <returns></returns>
     private int getSurvivalChance()
     {
-        MissionStatType temp = MissionStatType.Brain;
+        MissionStatType statType = MissionStatType.Brain;
         MissionData missionData = null;
         float chance = 0;
         
@@ -187,12 +187,12 @@ public class MissionDetails : MonoBehaviour
         if (StatePlayer.IsMainMission)
         {
             missionData = PlayerData.MainMissionManager.Data;
-            temp = StatePlayer.MainMenuManager.MainMission.GetComponent<FieldMission>().StatType;
+            statType = StatePlayer.MainMenuManager.MainMission.GetComponent<FieldMission>().StatType;
         }
         else
         {
             missionData = PlayerData.MissionData[StatePlayer.SelectedMission];
-            temp = StatePlayer.MainMenuManager.ActiveMissions[StatePlayer.SelectedMission].StatType;
+            statType = StatePlayer.MainMenuManager.ActiveMissions[StatePlayer.SelectedMission].StatType;
         }
 
         float TotalBrain = 0f;
@@ -239,7 +239,7 @@ public class MissionDetails : MonoBehaviour
             }
         }
 
-        switch (temp)
+        switch (statType)
         {
             case MissionStatType.Brain:
                 chance = 100f * TotalBrain / RequiredBrain;
