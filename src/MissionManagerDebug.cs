@@ -67,13 +67,13 @@ public class MissionManagerDebug : MissionManager
         }else{
             var missions = PlayerData.MissionListII.AllMissions;
 
-            int imp = Mathf.Clamp(MissionOrder, 0, missions.Count - 1);
+            int missionIndex = Mathf.Clamp(MissionOrder, 0, missions.Count - 1);
             PlayerData.MissionData = new List<MissionData>();
             // Three offers are generated from the same template, each by its own call to
             // GenerateMissionData, and the first is selected.
             for (int i = 0; i < 3; i++)
             {
-                var missionData = MissionUtility.GenerateMissionData(missions[imp], MissionLevel);
+                var missionData = MissionUtility.GenerateMissionData(missions[missionIndex], MissionLevel);
                 print("fame: " + missionData.FameReward + " || money: " + missionData.MoneyReward);
                 PlayerData.MissionData.Add(missionData);
             }
