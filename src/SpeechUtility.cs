@@ -104,11 +104,11 @@ public static class SpeechUtility
     {
         Sprite result = null;
 
-        foreach (CharaBehaviour collection in PlayerData.Characters)
+        foreach (CharaBehaviour chara in PlayerData.Characters)
         {
-            if (collection.Name == charaName)
+            if (chara.Name == charaName)
             {
-                result = collection.Potrait;
+                result = chara.Potrait;
                 break;
             }
         }
