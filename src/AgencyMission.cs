@@ -15,7 +15,6 @@ public class AgencyMission : CollectiveMission {
 	/// Target is the fame needed to reach LevelToReach.
 	/// </summary>
 	public override int GetMaxProgress () {
-		int result = PlayerData.Agency.GetFameLowerBound(this.LevelToReach);
-		return result;
+		return PlayerData.Agency.GetFameLowerBound(this.LevelToReach);
 	}
 }
