@@ -387,8 +387,8 @@ public class MissionUtility
 		if(missionList.Count > 0)
 		{
 			// Get Mission On List randomly
-			Mission selectedNode 			= missionList[Random.Range(0,missionList.Count)];
-			data 							= GenerateMissionData(selectedNode);
+			Mission selectedMission			= missionList[Random.Range(0,missionList.Count)];
+			data 							= GenerateMissionData(selectedMission);
 		}
 
 		return data;
