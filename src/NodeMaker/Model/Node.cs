@@ -273,9 +273,9 @@ namespace NodeMaker.Model
             }
             else if (MissionStatus == MissionStatusEnum.Failed)
             {
-                var wNode = new GameObject("Failed Node", typeof(EndNodeIII)).GetComponent<EndNodeIII>();
-                wNode.Type = EndNodeTypeII.MissionFailed;
-                wNode.transform.parent = newNode.transform;
+                var fNode = new GameObject("Failed Node", typeof(EndNodeIII)).GetComponent<EndNodeIII>();
+                fNode.Type = EndNodeTypeII.MissionFailed;
+                fNode.transform.parent = newNode.transform;
             }
         }
 
