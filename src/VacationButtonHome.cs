@@ -30,7 +30,7 @@ public class VacationButtonHome : MonoBehaviour,
 	{
 		// Disabled only while tutorial entry 3 is unplayed and no main mission is active; either
 		// condition alone enables the button.
-		if(PlayerData.TutorialData[3].Status == TutorialDataStatus.Unplayed && PlayerData.MainMissionManager.ActiveMission <= 0)
+		if(PlayerData.TutorialData[TutorialManager.VacationID].Status == TutorialDataStatus.Unplayed && PlayerData.MainMissionManager.ActiveMission <= 0)
 		{
 			_enable = false;
 			_image.color = ColorDisabled;
