@@ -34,11 +34,11 @@ public class HeatSliderDebug : MonoBehaviour
         if (_slider == null)
             _slider = GetComponent<Slider>();
 
-        int minfame = 0;
-        int maxfame = PlayerData.MaxHeat;
+        int minheat = 0;
+        int maxheat = PlayerData.MaxHeat;
 
-        _slider.minValue = (float)minfame;
-        _slider.maxValue = (float)maxfame;
+        _slider.minValue = (float)minheat;
+        _slider.maxValue = (float)maxheat;
 
         // The range is set first so the assigned heat is clamped to 0..MaxHeat.
         _slider.value = (float)PlayerData.Heat;
