@@ -8,11 +8,11 @@ public class WarningMoneyHome : MonoBehaviour
 	void OnEnable()
 	{
 		// Weeks left = 4 - GameOverCount, clamped to 0..4; a count of 3 gives "1 Week Left".
-		int gameover = 4 - PlayerData.GameOverCount;
-		gameover = Mathf.Clamp(gameover, 0, 4);
-		WarningText.text = "" + gameover;
+		int weeksleft = 4 - PlayerData.GameOverCount;
+		weeksleft = Mathf.Clamp(weeksleft, 0, 4);
+		WarningText.text = "" + weeksleft;
 
-		if(gameover > 1)
+		if(weeksleft > 1)
 		{
 			WarningText.text += " Weeks Left";
 		}
