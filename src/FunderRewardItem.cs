@@ -83,9 +83,9 @@ public class FunderRewardItem:MonoBehaviour {
 	}
 	VacationData getVacationData (int vacationID) {
 		VacationData res = null;
-		foreach (VacationData idata in PlayerData.VacationData) {
-			if (idata.ID == vacationID) {
-				res = idata;
+		foreach (VacationData vdata in PlayerData.VacationData) {
+			if (vdata.ID == vacationID) {
+				res = vdata;
 				break;
 			}
 		}
