@@ -173,17 +173,17 @@ public class VacationProgressMenu : MonoBehaviour {
                 {
                     if (d.ID == m.FunderID)
                     {
-                        FunderAffectionType t = FunderUtility.GetFunderAffectionStatus(d);
+                        FunderAffectionType prevstatus = FunderUtility.GetFunderAffectionStatus(d);
                         // Status before and after the change is compared, so a drop is told apart
                         // from a rise.
                         d.Affection -= (int)(m.Level * PlayerData.Settings.FunderDec);
                         d.Affection = Mathf.Clamp(d.Affection, (int)PlayerData.Settings.FunderMinAffection, (int)PlayerData.Settings.FunderMaxAffection);
-                        FunderAffectionType c = FunderUtility.GetFunderAffectionStatus(d);
-                        if (c < t)
+                        FunderAffectionType newstatus = FunderUtility.GetFunderAffectionStatus(d);
+                        if (newstatus < prevstatus)
                         {
                             StatePlayer.FunderSpeeches.Add(d.GetRandomizedAffectionDownDialog());
                         }
-                        else if (c > t)
+                        else if (newstatus > prevstatus)
                         {
                             StatePlayer.FunderSpeeches.Add(d.GetRandomizedAffectionUpDialog());
                         }
