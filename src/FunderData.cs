@@ -87,7 +87,7 @@ public class FunderData {
 
 		if(usedList.Count > 0){
 			// Random.Range with int arguments excludes the maximum, so the index stays in range.
-			text = usedList[(int)Random.Range(0, usedList.Count)];
+			text = usedList[Random.Range(0, usedList.Count)];
 			FunderAffectionType status = FunderUtility.GetFunderAffectionStatus(this);
 			string cur = string.Empty; string prev = string.Empty;
 			switch(status){

@@ -38,7 +38,7 @@ public class FunderListMenu : MonoBehaviour
 		{
 			if(data.Status == FunderStatus.Unlocked)
 			{
-				FunderListItem item = (FunderListItem)Instantiate(TItem);
+				FunderListItem item = Instantiate(TItem);
 				item.SetData(data);
 				item.transform.SetParent(ItemParent);
 				Items.Add(item);

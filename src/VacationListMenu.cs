@@ -79,7 +79,7 @@ public class VacationListMenu : MonoBehaviour
         {
             if (d.Status == VacationItemStatus.Unlocked)
             {
-                VacationItem titem = Instantiate(TItem) as VacationItem;
+                VacationItem titem = Instantiate(TItem);
                 titem.transform.SetParent(parent);
                 titem.transform.localPosition = Vector3.zero;
                 titem.SetItems(d);
