@@ -42,7 +42,7 @@ public class BribeDialog : MonoBehaviour
     {
         // Recomputed every frame from current money and truncated to int, e.g. $1,250 at 0.5 gives
         // $625.
-        MoneyAmount = (int)((float)PlayerData.Money * MoneySlider.value);
+        MoneyAmount = (int)(PlayerData.Money * MoneySlider.value);
         TextMoney.text = "$" + MoneyAmount;
     }
 

@@ -37,10 +37,10 @@ public class HeatSliderDebug : MonoBehaviour
         int minheat = 0;
         int maxheat = PlayerData.MaxHeat;
 
-        _slider.minValue = (float)minheat;
-        _slider.maxValue = (float)maxheat;
+        _slider.minValue = minheat;
+        _slider.maxValue = maxheat;
 
         // The range is set first so the assigned heat is clamped to 0..MaxHeat.
-        _slider.value = (float)PlayerData.Heat;
+        _slider.value = PlayerData.Heat;
     }
 }
