@@ -8,8 +8,8 @@ public class WarningMoneyHome : MonoBehaviour
 	void OnEnable()
 	{
 		// Weeks left = 4 - GameOverCount, clamped to 0..4; a count of 3 gives "1 Week Left".
-		int weeksleft = 4 - PlayerData.GameOverCount;
-		weeksleft = Mathf.Clamp(weeksleft, 0, 4);
+		int weeksleft = StatePlayer.GameOverThreshold - PlayerData.GameOverCount;
+		weeksleft = Mathf.Clamp(weeksleft, 0, StatePlayer.GameOverThreshold);
 		WarningText.text = "" + weeksleft;
 
 		if(weeksleft > 1)
