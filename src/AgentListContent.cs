@@ -26,7 +26,7 @@ public class AgentListContent : MonoBehaviour
         List<AgentData> agents = PlayerData.PlayerAgent;
         foreach (AgentData agent in agents)
         {
-            AgentListItem tmp = (AgentListItem)Instantiate(TItem);
+            AgentListItem tmp = Instantiate(TItem);
             tmp.transform.SetParent(transform);
             tmp.transform.localPosition = Vector2.zero;
             tmp.SetData(agent, itemType);

@@ -62,7 +62,7 @@ public class DialogShop : MonoBehaviour
 
         foreach (var item in data)
         {
-            var spawnitem = GameObject.Instantiate(TItem) as ShopItem;
+            var spawnitem = GameObject.Instantiate(TItem);
             // Items whose BuffType is None match no case and stay unparented at the scene root.
             switch (item.BuffType)
             {
