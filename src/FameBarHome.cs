@@ -21,8 +21,8 @@ public class FameBarHome : MonoBehaviour
 		Vector3 scale = FameFill.localScale;
 		if(PlayerData.Agency.CurrentLevel < PlayerData.Agency.AgencyLevelCap)
 		{
-			float n = ((float)PlayerData.Agency.Fame - (float)PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel));
-			scale.x = n / ((float)PlayerData.Agency.GetFameCap() - (float)PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel));
+			float n = (PlayerData.Agency.Fame - PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel));
+			scale.x = n / (PlayerData.Agency.GetFameCap() - PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel));
 				
 			FameFill.localScale = scale;
 			FameText.text = "" + n + "/" + (PlayerData.Agency.GetFameCap() - PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel));
