@@ -15,8 +15,7 @@ public class ItemList : ScriptableObject
 
         foreach (ItemBehaviour i in Items) 
         {
-            ItemData data       = new ItemData();
-            data                = i.Data.Clone();
+            ItemData data       = i.Data.Clone();
             data.Name           = i.name;
             data.Sprite         = i.GetComponent<SpriteRenderer>().sprite;
             result.Add(data);
