@@ -167,9 +167,9 @@ public class DialogShop : MonoBehaviour
         bool isequiped = false;
         var agent = StatePlayer.MainMenuManager.AgentDetails.GetSelectedAgent();
 
-        foreach (var itemjob in agent.Items)
+        foreach (var agentitem in agent.Items)
         {
-            if (item.ID == itemjob.ID)
+            if (item.ID == agentitem.ID)
             {
                 isequiped = true;
                 break;
