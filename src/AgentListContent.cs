@@ -63,7 +63,7 @@ public class AgentListContent : MonoBehaviour
     /// Returns agents whose PlayerAgent index is in no mission slot; an empty slot list returns all
     /// agents.
     /// </summary>
-    List<AgentData> getUnselectedAgentID()
+    List<AgentData> getUnselectedAgents()
     {
         List<AgentData> unselectedAgents = new List<AgentData>();
 
