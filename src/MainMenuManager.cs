@@ -334,8 +334,8 @@ public class MainMenuManager : MonoBehaviour {
 		Warning.Show();
 
 		// Achievement 14 gains one point for each time the full heat warning is shown.
-		if(PlayerData.AchievementManager.Achievements[14].Status == AchievementStatus.NotAchieved) {
-			PlayerData.AchievementManager.Achievements[14].CurrentProgress += 1;
+		if(PlayerData.AchievementManager.Achievements[AchID.PublicEnemy].Status == AchievementStatus.NotAchieved) {
+			PlayerData.AchievementManager.Achievements[AchID.PublicEnemy].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
@@ -678,8 +678,8 @@ public class MainMenuManager : MonoBehaviour {
 	public void FireSelectedAgent() {
 		StartCoroutine("fireselected");
 
-		if (PlayerData.AchievementManager.Achievements[7].Status == AchievementStatus.NotAchieved) {
-			PlayerData.AchievementManager.Achievements[7].CurrentProgress += 1;
+		if (PlayerData.AchievementManager.Achievements[AchID.GetTrumped].Status == AchievementStatus.NotAchieved) {
+			PlayerData.AchievementManager.Achievements[AchID.GetTrumped].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
@@ -884,15 +884,15 @@ public class MainMenuManager : MonoBehaviour {
 	}
 
 	IEnumerator vacationprogress() {
-		if(PlayerData.AchievementManager.Achievements[4].Status == AchievementStatus.NotAchieved) {
-			PlayerData.AchievementManager.Achievements[4].CurrentProgress += 1;
+		if(PlayerData.AchievementManager.Achievements[AchID.LayLow].Status == AchievementStatus.NotAchieved) {
+			PlayerData.AchievementManager.Achievements[AchID.LayLow].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
 
 		// Achievement 3 only counts the vacation with ID 15.
-		if(PlayerData.AchievementManager.Achievements[3].Status == AchievementStatus.NotAchieved && StatePlayer.MainMenuManager.VacationMenu.MenuList.SelectedData.ID == 15) {
-			PlayerData.AchievementManager.Achievements[3].CurrentProgress += 1;
+		if(PlayerData.AchievementManager.Achievements[AchID.In80Days].Status == AchievementStatus.NotAchieved && StatePlayer.MainMenuManager.VacationMenu.MenuList.SelectedData.ID == 15) {
+			PlayerData.AchievementManager.Achievements[AchID.In80Days].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
@@ -1031,8 +1031,8 @@ public class MainMenuManager : MonoBehaviour {
 		StopAllCoroutines();
 		StartCoroutine("showgameover");
 
-		if(PlayerData.AchievementManager.Achievements[6].Status == AchievementStatus.NotAchieved) {
-			PlayerData.AchievementManager.Achievements[6].CurrentProgress += 1;
+		if(PlayerData.AchievementManager.Achievements[AchID.RepoMan].Status == AchievementStatus.NotAchieved) {
+			PlayerData.AchievementManager.Achievements[AchID.RepoMan].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
@@ -1054,7 +1054,7 @@ public class MainMenuManager : MonoBehaviour {
 
 	public void CheckAndShowAchievement() {
 		// This assumes exactly 23 achievements; UpdateAchievement gets each index from 0 to 22.
-		for(int i = 0; i < 23; i++) {
+		for(int i = 0; i < AchID.TotalAchievement; i++) {
 			PlayerData.AchievementManager.UpdateAchievement(i);
 		}
 

@@ -29,9 +29,9 @@ public class OKButtonInputName : MonoBehaviour, IPointerClickHandler
 
         // Achievement index 2 advances only while it is still locked; the progress is saved and
         // the notification shown at once.
-        if (PlayerData.AchievementManager.Achievements[2].Status == AchievementStatus.Locked)
+        if (PlayerData.AchievementManager.Achievements[AchID.FirstStep].Status == AchievementStatus.Locked)
         {
-            PlayerData.AchievementManager.Achievements[2].CurrentProgress++;
+            PlayerData.AchievementManager.Achievements[AchID.FirstStep].CurrentProgress++;
             SaveGameManager.SaveAchievement();
             StatePlayer.AchievementNotification.ShowAchievements();
         }
