@@ -161,16 +161,16 @@ public class MainMenuManager : MonoBehaviour {
 		} else if(StatePlayer.GameOverSpeech != null && StatePlayer.GameOverSpeech != string.Empty) {
 			yield return StartCoroutine("dialogspeech", StatePlayer.GameOverSpeech);
 			StatePlayer.GameOverSpeech = string.Empty;
-		} else if(PlayerData.TutorialData[0].Status == TutorialDataStatus.None) {
-			PlayTutorial(0);
-		} else if(PlayerData.TutorialData[1].Status == TutorialDataStatus.None) {
-			PlayTutorial(1);
-		} else if(PlayerData.TutorialData[3].Status == TutorialDataStatus.None &&
+		} else if(PlayerData.TutorialData[TutorialManager.FirstID].Status == TutorialDataStatus.None) {
+			PlayTutorial(TutorialManager.FirstID);
+		} else if(PlayerData.TutorialData[TutorialManager.SecondID].Status == TutorialDataStatus.None) {
+			PlayTutorial(TutorialManager.SecondID);
+		} else if(PlayerData.TutorialData[TutorialManager.VacationID].Status == TutorialDataStatus.None &&
 		          PlayerData.MainMissionManager.ActiveMission > 0) {
-			PlayTutorial(3);
-		} else if(PlayerData.TutorialData[5].Status == TutorialDataStatus.None &&
+			PlayTutorial(TutorialManager.VacationID);
+		} else if(PlayerData.TutorialData[TutorialManager.FunderID].Status == TutorialDataStatus.None &&
 		          FunderUtility.HasUnlockedFunder) {
-			PlayTutorial(5);
+			PlayTutorial(TutorialManager.FunderID);
 		}
 
 		CheckAndShowAchievement();
@@ -455,9 +455,9 @@ public class MainMenuManager : MonoBehaviour {
 		} else if(prevstate == MainMenuState.AgentList && AgentList.State == AgentListItemType.SendMission) {
 			// Tutorial 2 only plays after tutorial 1 and when the agent selection step is first
 			// reached.
-			if(PlayerData.TutorialData[1].Status == TutorialDataStatus.Played &&
-			   PlayerData.TutorialData[2].Status == TutorialDataStatus.None) {
-				PlayTutorial(2);
+			if(PlayerData.TutorialData[TutorialManager.SecondID].Status == TutorialDataStatus.Played &&
+			   PlayerData.TutorialData[TutorialManager.ThirdID].Status == TutorialDataStatus.None) {
+				PlayTutorial(TutorialManager.ThirdID);
 			}
 
 			AgentList.Close();
@@ -470,9 +470,9 @@ public class MainMenuManager : MonoBehaviour {
 			MissionMenu.Details.gameObject.SetActive(true);
 			yield return new WaitForSeconds(0.1f);
 		} else if(prevstate == MainMenuState.AgentDetails && AgentDetails.State == AgentDetailsState.SendAgent) {
-			if(PlayerData.TutorialData[1].Status == TutorialDataStatus.Played &&
-			   PlayerData.TutorialData[2].Status == TutorialDataStatus.None) {
-				PlayTutorial(2);
+			if(PlayerData.TutorialData[TutorialManager.SecondID].Status == TutorialDataStatus.Played &&
+			   PlayerData.TutorialData[TutorialManager.ThirdID].Status == TutorialDataStatus.None) {
+				PlayTutorial(TutorialManager.ThirdID);
 			}
 
 			AgentDetails.gameObject.SetActive(false);
