@@ -114,7 +114,7 @@ public class MainMenuManager : MonoBehaviour {
 		}
 
 		// The background is red either at maximum heat or once the game over count reaches 4.
-		if(PlayerData.Heat >= PlayerData.MaxHeat || PlayerData.GameOverCount >= 4) {
+		if(PlayerData.Heat >= PlayerData.MaxHeat || PlayerData.GameOverCount >= StatePlayer.GameOverThreshold) {
 			Background.SetState(BackgroundState.Red);
 		} else {
 			Background.SetState(BackgroundState.Blue);
@@ -122,7 +122,7 @@ public class MainMenuManager : MonoBehaviour {
 
 		// A count of 4 or more ends the run, but only after any pending game over speech has
 		// played. The speech branch further down clears it, and the next home visit ends the game.
-		if(PlayerData.GameOverCount >= 4) {
+		if(PlayerData.GameOverCount >= StatePlayer.GameOverThreshold) {
 			if(StatePlayer.GameOverSpeech == null ||
 			   StatePlayer.GameOverSpeech == string.Empty) {
 				CanvasDialog.DialogSpeech.Close();

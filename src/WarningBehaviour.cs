@@ -50,7 +50,7 @@ public class WarningBehaviour : MonoBehaviour, IPointerClickHandler
 			{
 				if(PlayerData.SuddenDeath())
 				{
-					PlayerData.GameOverCount = 4;
+					PlayerData.GameOverCount = StatePlayer.GameOverThreshold;
 				}
 				else if(PlayerData.GameOverCount <= 0)
 				{
