@@ -22,7 +22,7 @@ public class WarningBehaviour : MonoBehaviour, IPointerClickHandler
 		gameObject.SetActive(true);
 
 		StatePlayer.MusicManager.PlaySFX(SFXType.Warning);
-		StatePlayer.MusicManager.SetBGMVolume(0.1f);
+		StatePlayer.MusicManager.SetBGMVolume(MusicManager.BGMWarningVolume);
 
 		StartCoroutine("show");
 	}
@@ -39,7 +39,7 @@ public class WarningBehaviour : MonoBehaviour, IPointerClickHandler
 			_clicked = true;
 
 			StatePlayer.MusicManager.StopSFX(SFXType.Warning);
-			StatePlayer.MusicManager.SetBGMVolume(1f);
+			StatePlayer.MusicManager.SetBGMVolume(MusicManager.BGMDefaultVolume);
 
 
 			string punishment = HeatPunishmentUtility.Punish();
