@@ -26,7 +26,7 @@ public class AgentsButtonHome : MonoBehaviour, IPointerClickHandler
 	{
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		StatePlayer.MainMenuManager.OpenAgentList();
 		_clicked = false;
 	}

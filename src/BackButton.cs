@@ -25,7 +25,7 @@ public class BackButton:MonoBehaviour,IPointerClickHandler {
 	IEnumerator click () {
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX (SFXType.Button);
-		yield return new WaitForSeconds (0.17f);
+		yield return new WaitForSeconds (StatePlayer.ButtonFlashInterval);
 		StatePlayer.MainMenuManager.CommandBack ();
 		_clicked = false;
 	}

@@ -40,7 +40,7 @@ public class FireButtonMM : MonoBehaviour, IPointerClickHandler
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
         // The delay lets the button sound play before the dialog appears; _clicked blocks repeat
         // clicks meanwhile.
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         StatePlayer.MainMenuManager.OpenDialogBox(DialogBoxType.FireConfirmation);
         

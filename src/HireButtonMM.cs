@@ -35,7 +35,7 @@ public class HireButtonMM : MonoBehaviour, IPointerClickHandler
     {
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         // Hiring requires cash of at least the selected applicant's weekly salary.
         if (PlayerData.Money >= StatePlayer.MainMenuManager.AgentDetails.GetSelectedAgent().Salary)

@@ -37,7 +37,7 @@ public class NavigationButtonMM : MonoBehaviour, IPointerClickHandler
     {
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         if (NavType == NavigationButtonType.Right)
         {

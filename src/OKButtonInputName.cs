@@ -25,7 +25,7 @@ public class OKButtonInputName : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         // Achievement index 2 advances only while it is still locked; the progress is saved and
         // the notification shown at once.

@@ -27,7 +27,7 @@ public class PromoteButtonMM : MonoBehaviour, IPointerClickHandler
 	{
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         AgentData selAgent = StatePlayer.MainMenuManager.AgentDetails.GetSelectedAgent();
         if (PlayerData.Money >= (selAgent.Level * PlayerData.Settings.AgentLevelUpPrice))

@@ -28,7 +28,7 @@ public class RecruitButton : MonoBehaviour, IPointerClickHandler
     {
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
         if (PlayerData.ApplicantAgent.Count <= 0)
         {
             StatePlayer.MainMenuManager.OpenDialogBox(DialogBoxType.NoApplicants);

@@ -41,7 +41,7 @@ public class SendButtonMM : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         _animator.Play("button_flash");
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
         // Stores the agent's index in PlayerAgent, not the agent itself; -1 if no match was found.
         StatePlayer.SelectedAgents[StatePlayer.MainMenuManager.MissionMenu.Details.SelectedSlot] = getAgentID();

@@ -31,7 +31,7 @@ public class YesButtonEC : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
         StatePlayer.MainMenuManager.ToFrontMenu();
         _clicked = false;
     }

@@ -28,7 +28,7 @@ public class YesButtonFC : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         StatePlayer.MainMenuManager.FireSelectedAgent();
         _clicked = false;

@@ -28,7 +28,7 @@ public class YesButtonHC : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         StatePlayer.MainMenuManager.HireSelectedAgent();
         _clicked = false;

@@ -30,7 +30,7 @@ public class YesButtonPromote : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         StatePlayer.MainMenuManager.AgentDetails.LevelUpObj.gameObject.SetActive(false);
 
