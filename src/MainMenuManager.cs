@@ -1260,7 +1260,7 @@ public class MainMenuManager : MonoBehaviour {
 		StatePlayer.ShareManager.ShareScreenshot();
 		// Waits three frames so the share manager can capture the screen and set ShareFlag before
 		// the flag is polled. State is then put back to what it was before sharing.
-		for (int i = 0; i < (3); i++) {
+		for (int i = 0; i < 3; i++) {
 			yield return new WaitForEndOfFrame();
 		}
 		while(StatePlayer.ShareManager.ShareFlag) {
