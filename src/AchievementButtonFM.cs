@@ -32,7 +32,7 @@ public class AchievementButtonFM : MonoBehaviour, IPointerClickHandler
 		// Setting State to None first makes Escape's CommandBack do nothing during the delay.
 		StatePlayer.FrontManager.State = FrontMenuState.None;
 
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
 		StatePlayer.FrontManager.ShowAchievement();
 		

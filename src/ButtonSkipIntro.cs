@@ -34,7 +34,7 @@ public class ButtonSkipIntro : MonoBehaviour, IPointerClickHandler
     {
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
         Manager.EndIntro();
     }

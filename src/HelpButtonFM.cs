@@ -32,7 +32,7 @@ public class HelpButtonFM : MonoBehaviour, IPointerClickHandler
 		// Setting State to None first blocks Escape input until ShowHelp takes over.
 		StatePlayer.FrontManager.State = FrontMenuState.None;
 
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
 		StatePlayer.FrontManager.ShowHelp();
 

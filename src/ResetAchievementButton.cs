@@ -33,7 +33,7 @@ public class ResetAchievementButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
         SaveGameManager.DeleteAchievement();
 

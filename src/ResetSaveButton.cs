@@ -40,7 +40,7 @@ public class ResetSaveButton : MonoBehaviour, IPointerClickHandler
         // button hides itself if no save remains.
         ButtonContinueGame.gameObject.SetActive(false);
 
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
         SaveGameManager.DeleteSaveGame();
 

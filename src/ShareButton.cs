@@ -22,7 +22,7 @@ public class ShareButton:MonoBehaviour,IPointerClickHandler {
 	IEnumerator click () {
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX (SFXType.Button);
-		yield return new WaitForSeconds (0.17f);
+		yield return new WaitForSeconds (StatePlayer.ButtonFlashInterval);
 		StatePlayer.MainMenuManager.ShareScrenshot ();
 		_clicked = false;
 	}
