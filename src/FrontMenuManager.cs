@@ -331,7 +331,7 @@ public class FrontMenuManager : MonoBehaviour
     public void CheckAndShowAchievement()
     {
         // Achievement indices 0..22 are updated.
-        for (int i = 0; i < 23; i++)
+        for (int i = 0; i < AchID.TotalAchievement; i++)
         {
             PlayerData.AchievementManager.UpdateAchievement(i);
         }

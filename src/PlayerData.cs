@@ -258,9 +258,9 @@ public static class PlayerData {
 			}
 			// Progress 1 marks that the agency has gone into the red at least once. It is written
 			// only while the achievement is unfinished.
-			if (PlayerData.AchievementManager.Achievements[9].Status == AchievementStatus.Unfinished &&
-				PlayerData.AchievementManager.Achievements[9].CurrentProgress < 1) {
-				PlayerData.AchievementManager.Achievements[9].CurrentProgress = 1;
+			if (PlayerData.AchievementManager.Achievements[AchID.UpsideDown].Status == AchievementStatus.Unfinished &&
+				PlayerData.AchievementManager.Achievements[AchID.UpsideDown].CurrentProgress < 1) {
+				PlayerData.AchievementManager.Achievements[AchID.UpsideDown].CurrentProgress = 1;
 				SaveGameManager.SaveAchievement ();
 			} 
 		} else {
@@ -268,9 +268,9 @@ public static class PlayerData {
 			GameOverCount = 0;
 			// Progress reaches 2 only after an earlier red week, so coming back to non-negative
 			// money is what completes this step.
-			if (PlayerData.AchievementManager.Achievements [9].Status == AchievementStatus.Unfinished && 
-				PlayerData.AchievementManager.Achievements[9].CurrentProgress >= 1) {
-				PlayerData.AchievementManager.Achievements[9].CurrentProgress = 2;
+			if (PlayerData.AchievementManager.Achievements [AchID.UpsideDown].Status == AchievementStatus.Unfinished && 
+				PlayerData.AchievementManager.Achievements[AchID.UpsideDown].CurrentProgress >= 1) {
+				PlayerData.AchievementManager.Achievements[AchID.UpsideDown].CurrentProgress = 2;
 				SaveGameManager.SaveAchievement ();
 				StatePlayer.AchievementNotification.ShowAchievements ();
 			}

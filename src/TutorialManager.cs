@@ -144,7 +144,7 @@ public class TutorialManager : MonoBehaviour
 			SaveGameManager.SaveTutorialData();
 			
 			//check tutorial
-			if(PlayerData.AchievementManager.Achievements[8].Status == AchievementStatus.Locked)
+			if(PlayerData.AchievementManager.Achievements[AchID.ToTheT].Status == AchievementStatus.Locked)
 			{
 				// An empty TutorialData list counts as all completed.
 				bool allcompleted = true;
@@ -163,7 +163,7 @@ public class TutorialManager : MonoBehaviour
 				if(allcompleted == true)
 				{
 					// Reached only while the achievement is still locked.
-					PlayerData.AchievementManager.Achievements[8].CurrentProgress++;
+					PlayerData.AchievementManager.Achievements[AchID.ToTheT].CurrentProgress++;
 					SaveGameManager.SaveAchievement();
 					StatePlayer.AchievementNotification.ShowAchievements();
 				}
