@@ -45,7 +45,7 @@ public static class PlayerData {
 	/// For example, with MaxHeatPerLevel 100 at level 3, MaxHeat is 300 and this gives 240. The
 	/// cast truncates toward zero.
 	/// </summary>
-	public static int NearHeatPoint { get { return (int)(0.8f * MaxHeat); } }
+	public static int NearHeatPoint { get { return (int)(StatePlayer.NearHeatModifier * MaxHeat); } }
 
 	/// <summary>
 	/// Reloads the saved mode first so the comparison uses the stored value, then only ever raises
@@ -251,9 +251,9 @@ public static class PlayerData {
 			GameOverCount++;
 			// The first losing week shows the warning dialog and the fourth or later shows the
 			// final one. Weeks two and three keep whatever speech was already set.
-			if (GameOverCount == 1) {
+			if (GameOverCount == StatePlayer.FirstGameOverWarning) {
 				StatePlayer.GameOverSpeech = PlayerData.DialogManager.FirstGameOverDialog.text;
-			} else if (GameOverCount >= 4) {
+			} else if (GameOverCount >= StatePlayer.GameOverThreshold) {
 				StatePlayer.GameOverSpeech = PlayerData.DialogManager.LastGameOverDialog.text;
 			}
 			// Progress 1 marks that the agency has gone into the red at least once. It is written
@@ -278,7 +278,7 @@ public static class PlayerData {
 		// Runs after the streak update and overrides it by setting the count straight to 4, the
 		// same value that selects the final game-over dialog.
 		if (SuddenDeath ()) {
-			GameOverCount = 4;
+			GameOverCount = StatePlayer.GameOverThreshold;
 			StatePlayer.GameOverSpeech = PlayerData.DialogManager.LastGameOverDialog.text;
 		}
 		if (MainMissionManager.MissionType == MainMissionType.WeekMission)
