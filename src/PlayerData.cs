@@ -227,7 +227,7 @@ public static class PlayerData {
 	public static List<TutorialData> GetDefaultTutorialData () {
 		List<TutorialData> tutorialData = new List<TutorialData> ();
 		// Six tutorials with IDs 0 to 5, all starting as unplayed.
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < TutorialManager.TotalID; i++) {
 			TutorialData td = new TutorialData ();
 			td.ID = i;
 			td.Status = TutorialDataStatus.Unplayed;
