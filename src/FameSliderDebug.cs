@@ -40,10 +40,10 @@ public class FameSliderDebug : MonoBehaviour
         int minfame = PlayerData.Agency.GetFameLowerBound(PlayerData.Agency.CurrentLevel);
         int maxfame = PlayerData.Agency.GetFameCap();
 
-        _slider.minValue = (float)minfame;
-        _slider.maxValue = (float)maxfame;
+        _slider.minValue = minfame;
+        _slider.maxValue = maxfame;
 
         // The value is set after min and max, because Slider clamps value to its current range.
-        _slider.value = (float)PlayerData.Agency.Fame;
+        _slider.value = PlayerData.Agency.Fame;
     }
 }

@@ -23,13 +23,13 @@ public class IntroManager : MonoBehaviour
         // returning to this scene does not spawn a second copy.
         if (StatePlayer.MusicManager == null)
         {
-            MusicManager musicmanager = (MusicManager)Resources.Load<MusicManager>("MusicManager");
+            MusicManager musicmanager = Resources.Load<MusicManager>("MusicManager");
             Instantiate(musicmanager);
         }
 
         if (StatePlayer.Analytics == null)
         {
-            AnalyticsManager analytics = (AnalyticsManager)Resources.Load<AnalyticsManager>("AnalyticsManager");
+            AnalyticsManager analytics = Resources.Load<AnalyticsManager>("AnalyticsManager");
             Instantiate(analytics);
         }
     }
