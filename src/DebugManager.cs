@@ -38,7 +38,7 @@ public class DebugManager : MonoBehaviour {
 	/// Difficulty curve a*lv^2 + b*lv scaled by MLevelToDifficulties; e.g. lv 2 gives (0.5 + 1.75)
 	/// = 2.25 times f, lv 3 gives (2.88 + 2.04) = 4.92 times f.
 	/// </summary>
-	private float nana(float lv){
+	private float getDifficultyPoint(float lv){
 		if(lv <= 2){
 			float x = lv;
 			float a = 0.125f, b = 0.875f;
