@@ -184,9 +184,9 @@ public static class PlayerData {
 	}
 
 	private static List<FunderData> getFunderList() {
-		FunderList funduh_list = Resources.Load<FunderList> ("FunderList");
+		FunderList funder_list = Resources.Load<FunderList> ("FunderList");
 
-		List<FunderData> funderData = funduh_list.GetFunderData ();
+		List<FunderData> funderData = funder_list.GetFunderData ();
 		return funderData;
 	}
 
