@@ -40,14 +40,14 @@ public class FrontMenuManager : MonoBehaviour
 		{
 			// The instantiated manager is expected to register itself in StatePlayer. Only the
 			// prefab is loaded here.
-			MusicManager _mm = Resources.Load<MusicManager>("MusicManager");
-			Instantiate(_mm);
+			MusicManager musicmanager = Resources.Load<MusicManager>("MusicManager");
+			Instantiate(musicmanager);
 		}
 		
 		if(StatePlayer.Analytics == null)
 		{
-			AnalyticsManager _am = Resources.Load<AnalyticsManager>("AnalyticsManager");
-			Instantiate(_am);
+			AnalyticsManager analytics = Resources.Load<AnalyticsManager>("AnalyticsManager");
+			Instantiate(analytics);
 		}
 	}
 
