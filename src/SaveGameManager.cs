@@ -359,40 +359,40 @@ public static class SaveGameManager {
 			if(PlayerPrefs.HasKey(key)){
 				var doc = new XDocument();
 				doc = XDocument.Parse(PlayerPrefs.GetString(key));
-				using (XmlReader xlsReader = doc.CreateReader()){
+				using (XmlReader xmlReader = doc.CreateReader()){
 					// This placeholder gets replaced at every <agent> start tag. Items are
 					// attached to whichever agent element was opened last.
 					AgentData currentAgent = new AgentData();
 					
-					while (xlsReader.Read()){
+					while (xmlReader.Read()){
 						// An agent is added at its end tag, after its child <item> elements have
 						// been read. The end tag must be checked before the start tag so each
 						// agent is added exactly once.
-						if (xlsReader.Name == "agent" && xlsReader.NodeType == XmlNodeType.EndElement){
+						if (xmlReader.Name == "agent" && xmlReader.NodeType == XmlNodeType.EndElement){
 							agentData.Add(currentAgent);
 						}
-						if (xlsReader.Name == "agent" && xlsReader.NodeType == XmlNodeType.Element){
-							AgentGender gender = (AgentGender)Convert.ToInt32(xlsReader.GetAttribute("gender"));
-							AgentType job = (AgentType)Convert.ToInt32(xlsReader.GetAttribute("job"));
-							int level = Convert.ToInt32(xlsReader.GetAttribute("level"));
-							string firstName = xlsReader.GetAttribute("firstname");
-							string lastName = xlsReader.GetAttribute("lastname");
-							string fullName = xlsReader.GetAttribute("fullname");
-							int exp = Convert.ToInt32(xlsReader.GetAttribute("exp"));
-							int salary = Convert.ToInt32(xlsReader.GetAttribute("salary"));
-							int stealth = Convert.ToInt32(xlsReader.GetAttribute("stealth"));
-							int brain = Convert.ToInt32(xlsReader.GetAttribute("brain"));
-							int charm = Convert.ToInt32(xlsReader.GetAttribute("charm"));
-							int lethality = Convert.ToInt32(xlsReader.GetAttribute("lethality"));
+						if (xmlReader.Name == "agent" && xmlReader.NodeType == XmlNodeType.Element){
+							AgentGender gender = (AgentGender)Convert.ToInt32(xmlReader.GetAttribute("gender"));
+							AgentType job = (AgentType)Convert.ToInt32(xmlReader.GetAttribute("job"));
+							int level = Convert.ToInt32(xmlReader.GetAttribute("level"));
+							string firstName = xmlReader.GetAttribute("firstname");
+							string lastName = xmlReader.GetAttribute("lastname");
+							string fullName = xmlReader.GetAttribute("fullname");
+							int exp = Convert.ToInt32(xmlReader.GetAttribute("exp"));
+							int salary = Convert.ToInt32(xmlReader.GetAttribute("salary"));
+							int stealth = Convert.ToInt32(xmlReader.GetAttribute("stealth"));
+							int brain = Convert.ToInt32(xmlReader.GetAttribute("brain"));
+							int charm = Convert.ToInt32(xmlReader.GetAttribute("charm"));
+							int lethality = Convert.ToInt32(xmlReader.GetAttribute("lethality"));
 
-							int skinid = Convert.ToInt32(xlsReader.GetAttribute("skincolorid"));
-							int haircolorid = Convert.ToInt32(xlsReader.GetAttribute("haircolorid"));
-							int lipscolorid = Convert.ToInt32(xlsReader.GetAttribute("lipscolorid"));
-							int hairid = Convert.ToInt32(xlsReader.GetAttribute("hairid"));
-							int browid = Convert.ToInt32(xlsReader.GetAttribute("browid"));
-							int eyesid = Convert.ToInt32(xlsReader.GetAttribute("eyesid"));
-							int beardid = Convert.ToInt32(xlsReader.GetAttribute("beardid"));
-							int detailsid = Convert.ToInt32(xlsReader.GetAttribute("detailsid"));
+							int skinid = Convert.ToInt32(xmlReader.GetAttribute("skincolorid"));
+							int haircolorid = Convert.ToInt32(xmlReader.GetAttribute("haircolorid"));
+							int lipscolorid = Convert.ToInt32(xmlReader.GetAttribute("lipscolorid"));
+							int hairid = Convert.ToInt32(xmlReader.GetAttribute("hairid"));
+							int browid = Convert.ToInt32(xmlReader.GetAttribute("browid"));
+							int eyesid = Convert.ToInt32(xmlReader.GetAttribute("eyesid"));
+							int beardid = Convert.ToInt32(xmlReader.GetAttribute("beardid"));
+							int detailsid = Convert.ToInt32(xmlReader.GetAttribute("detailsid"));
 
 							currentAgent = new AgentData();
 							currentAgent.Gender = gender;
@@ -420,8 +420,8 @@ public static class SaveGameManager {
 							// or above that threshold loads as exactly the threshold value.
 							currentAgent.Exp = Mathf.Min(currentAgent.Exp, currentAgent.NextExp);
 						}
-						else if (xlsReader.Name == "item" && xlsReader.NodeType == XmlNodeType.Element){
-							int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
+						else if (xmlReader.Name == "item" && xmlReader.NodeType == XmlNodeType.Element){
+							int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
 							// Negative ids stand for an empty item slot. A blank ItemData is added
 							// so slot positions are kept.
 							if(id >= 0){
@@ -491,11 +491,11 @@ public static class SaveGameManager {
 
 			var doc = new XDocument();
 			doc = XDocument.Parse(PlayerPrefs.GetString("itemdata"));
-			using (XmlReader xlsReader = doc.CreateReader()) {
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "item" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
-						ItemStatus status = (ItemStatus)Convert.ToInt32(xlsReader.GetAttribute("status"));
+			using (XmlReader xmlReader = doc.CreateReader()) {
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "item" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
+						ItemStatus status = (ItemStatus)Convert.ToInt32(xmlReader.GetAttribute("status"));
 
 						foreach (ItemData item in PlayerData.ItemData) {
 							if (item.ID == id) {
@@ -548,12 +548,12 @@ public static class SaveGameManager {
 
 			var doc = new XDocument();
 			doc = XDocument.Parse(PlayerPrefs.GetString("funderdata"));
-			using (XmlReader xlsReader = doc.CreateReader()) {
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "funder" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
-						FunderStatus status = (FunderStatus)Convert.ToInt32(xlsReader.GetAttribute("status"));
-						int affection = Convert.ToInt32(xlsReader.GetAttribute("affection"));
+			using (XmlReader xmlReader = doc.CreateReader()) {
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "funder" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
+						FunderStatus status = (FunderStatus)Convert.ToInt32(xmlReader.GetAttribute("status"));
+						int affection = Convert.ToInt32(xmlReader.GetAttribute("affection"));
 
 						foreach (FunderData funder in PlayerData.FunderData) {
 							if (funder.ID == id) {
@@ -630,21 +630,21 @@ public static class SaveGameManager {
 			// Unlike the other lists, missions are rebuilt entirely from the save rather than
 			// patched onto defaults.
 			PlayerData.MissionData = new List<MissionData>();
-			using (XmlReader xlsReader = doc.CreateReader()) {
+			using (XmlReader xmlReader = doc.CreateReader()) {
 				MissionData data = new MissionData();
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "mission" && xlsReader.NodeType == XmlNodeType.Element) {
-						string id = xlsReader.GetAttribute("id");
-						int level = Convert.ToInt32(xlsReader.GetAttribute("level"));
-						int slot = Convert.ToInt32(xlsReader.GetAttribute("slot"));
-						int money = Convert.ToInt32(xlsReader.GetAttribute("money"));
-						int fame = Convert.ToInt32(xlsReader.GetAttribute("fame"));
-						int minstealth = Convert.ToInt32(xlsReader.GetAttribute("minstealth"));
-						int minbrain = Convert.ToInt32(xlsReader.GetAttribute("minbrain"));
-						int mincharm = Convert.ToInt32(xlsReader.GetAttribute("mincharm"));
-						int minlethality = Convert.ToInt32(xlsReader.GetAttribute("minlethality"));
-						int bg = Convert.ToInt32(xlsReader.GetAttribute("selectedbg"));
-						int funderid = Convert.ToInt32(xlsReader.GetAttribute("selectedfunder"));
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "mission" && xmlReader.NodeType == XmlNodeType.Element) {
+						string id = xmlReader.GetAttribute("id");
+						int level = Convert.ToInt32(xmlReader.GetAttribute("level"));
+						int slot = Convert.ToInt32(xmlReader.GetAttribute("slot"));
+						int money = Convert.ToInt32(xmlReader.GetAttribute("money"));
+						int fame = Convert.ToInt32(xmlReader.GetAttribute("fame"));
+						int minstealth = Convert.ToInt32(xmlReader.GetAttribute("minstealth"));
+						int minbrain = Convert.ToInt32(xmlReader.GetAttribute("minbrain"));
+						int mincharm = Convert.ToInt32(xmlReader.GetAttribute("mincharm"));
+						int minlethality = Convert.ToInt32(xmlReader.GetAttribute("minlethality"));
+						int bg = Convert.ToInt32(xmlReader.GetAttribute("selectedbg"));
+						int funderid = Convert.ToInt32(xmlReader.GetAttribute("selectedfunder"));
 
 						data = new MissionData();
 						data.ID = id;
@@ -660,16 +660,16 @@ public static class SaveGameManager {
 						data.FunderID = funderid;
 						PlayerData.MissionData.Add(data);
 					}
-					else if (xlsReader.Name == "name" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
+					else if (xmlReader.Name == "name" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
 						// Name and tag children belong to the most recently added mission, so they
 						// depend on document order. A child appearing before any mission throws,
 						// and the catch logs the error.
 						PlayerData.MissionData[PlayerData.MissionData.Count - 1].SelectedName.Add(id);
 					}
-					else if (xlsReader.Name == "specialtag" && xlsReader.NodeType == XmlNodeType.Element) {
-						string tag = xlsReader.GetAttribute("tag");
-						string destination = xlsReader.GetAttribute("destination");
+					else if (xmlReader.Name == "specialtag" && xmlReader.NodeType == XmlNodeType.Element) {
+						string tag = xmlReader.GetAttribute("tag");
+						string destination = xmlReader.GetAttribute("destination");
 						SpecialTag specialtag = new SpecialTag();
 						specialtag.Tag = tag;
 						specialtag.Destination = destination;
@@ -731,11 +731,11 @@ public static class SaveGameManager {
 
 			var doc = new XDocument();
 			doc = XDocument.Parse(PlayerPrefs.GetString("vacationdata"));
-			using (XmlReader xlsReader = doc.CreateReader()) {
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "vacation" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
-						VacationItemStatus status = (VacationItemStatus)Convert.ToInt32(xlsReader.GetAttribute("status"));
+			using (XmlReader xmlReader = doc.CreateReader()) {
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "vacation" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
+						VacationItemStatus status = (VacationItemStatus)Convert.ToInt32(xmlReader.GetAttribute("status"));
 
 						foreach (VacationData vacation in PlayerData.VacationData) {
 							if (vacation.ID == id) {
@@ -786,11 +786,11 @@ public static class SaveGameManager {
 
 			var doc = new XDocument();
 			doc = XDocument.Parse(PlayerPrefs.GetString("tutorialdata"));
-			using (XmlReader xlsReader = doc.CreateReader()) {
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "tutorial" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
-						TutorialDataStatus status = (TutorialDataStatus)Convert.ToInt32(xlsReader.GetAttribute("status"));
+			using (XmlReader xmlReader = doc.CreateReader()) {
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "tutorial" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
+						TutorialDataStatus status = (TutorialDataStatus)Convert.ToInt32(xmlReader.GetAttribute("status"));
 
 						foreach (TutorialData tutorial in PlayerData.TutorialData) {
 							if (tutorial.ID == id) {
@@ -839,12 +839,12 @@ public static class SaveGameManager {
 			
 			var doc = new XDocument();
 			doc = XDocument.Parse(PlayerPrefs.GetString("achievementdata"));
-			using (XmlReader xlsReader = doc.CreateReader()) {
-				while (xlsReader.Read()) {
-					if (xlsReader.Name == "achievement" && xlsReader.NodeType == XmlNodeType.Element) {
-						int id = Convert.ToInt32(xlsReader.GetAttribute("id"));
-						AchievementStatus status = (AchievementStatus)Convert.ToInt32(xlsReader.GetAttribute("status"));
-						int progress = Convert.ToInt32(xlsReader.GetAttribute("progress"));
+			using (XmlReader xmlReader = doc.CreateReader()) {
+				while (xmlReader.Read()) {
+					if (xmlReader.Name == "achievement" && xmlReader.NodeType == XmlNodeType.Element) {
+						int id = Convert.ToInt32(xmlReader.GetAttribute("id"));
+						AchievementStatus status = (AchievementStatus)Convert.ToInt32(xmlReader.GetAttribute("status"));
+						int progress = Convert.ToInt32(xmlReader.GetAttribute("progress"));
 						
 						// Unlike the other lists, the achievement id is used directly as an index
 						// into Achievements. An id outside that range throws, which stops loading
