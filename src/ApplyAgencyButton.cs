@@ -73,7 +73,7 @@ public class ApplyAgencyButton : MonoBehaviour, IPointerClickHandler
         newvalue = Mathf.Clamp(newvalue, 1, PlayerData.Agency.AgencyLevelCap);
         _inputfield.text = "" + newvalue;
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         PlayerData.Agency.CurrentLevel = newvalue;
         // Fame is reset to the new level's lower bound so it stays in the range the fame slider

@@ -36,7 +36,7 @@ public class ApplyFameButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         PlayerData.Agency.Fame = Slider.SliderValue;
 

@@ -35,7 +35,7 @@ public class ApplyHeatButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         PlayerData.Heat = Slider.SliderValue;
 

@@ -33,7 +33,7 @@ public class ApplyMissionButton : MonoBehaviour, IPointerClickHandler
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         // Each MissionOrder was already clamped to a valid AllMissions index by
         // DebugMissionItem.UpdateValue.

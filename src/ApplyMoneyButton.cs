@@ -58,7 +58,7 @@ public class ApplyMoneyButton : MonoBehaviour, IPointerClickHandler
         if (!int.TryParse(_inputfield.text, out newvalue))
             newvalue = PlayerData.Money;
 
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         PlayerData.Money = newvalue;
 

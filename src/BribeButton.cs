@@ -22,7 +22,7 @@ public class BribeButton:MonoBehaviour,IPointerClickHandler {
 	IEnumerator click () {
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX (SFXType.Button);
-		yield return new WaitForSeconds (0.3f);
+		yield return new WaitForSeconds (StatePlayer.ButtonGlitchInterval);
 		StatePlayer.MainMenuManager.ShowBribeDialog ();
 		_clicked = false;
 	}

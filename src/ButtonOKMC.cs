@@ -46,7 +46,7 @@ public class ButtonOKMC : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         StatePlayer.MainMenuManager.CommandBack();
         _clicked = false;

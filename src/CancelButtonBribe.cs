@@ -25,7 +25,7 @@ public class CancelButtonBribe : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
         // Close comes after the 0.3 s sound delay.
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
         StatePlayer.MainMenuManager.CloseBribeDialog();
         _clicked = false;
     }

@@ -41,7 +41,7 @@ public class ClearAgentButton : MonoBehaviour, IPointerClickHandler
         clearSelectedAgents();
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
 
         StatePlayer.MainMenuManager.State = MainMenuState.MissionMenu;
         StatePlayer.MainMenuManager.MissionMenu.Details.InitAgentSlots();

@@ -55,7 +55,7 @@ public class ContinueButtonFM : MonoBehaviour, IPointerClickHandler
 		
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 		
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		yield return new WaitForSeconds(StatePlayer.FrontManager.LoadingObject.ShowLoading());
 		StatePlayer.FrontManager.ToMainMenu();
 	}

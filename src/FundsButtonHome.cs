@@ -90,7 +90,7 @@ public class FundsButtonHome : MonoBehaviour,
 	{
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		StatePlayer.MainMenuManager.ShowFunderMenu(FunderMenuState.List);
 		_clicked = false;
 	}

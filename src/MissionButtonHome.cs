@@ -47,7 +47,7 @@ public class MissionButtonHome : MonoBehaviour, IPointerClickHandler
 	{
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		StatePlayer.MainMenuManager.OpenMissionGrid();
 		_clicked = false;
 	}

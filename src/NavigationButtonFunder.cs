@@ -22,7 +22,7 @@ public class NavigationButtonFunder:MonoBehaviour,IPointerClickHandler {
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX (SFXType.Button);
 		// Waits for the 0.3 s click delay before moving. Any NavType other than Next moves back.
-		yield return new WaitForSeconds (0.3f);
+		yield return new WaitForSeconds (StatePlayer.ButtonGlitchInterval);
 		if (NavType == NavigationButtonType.Next) {
 			StatePlayer.MainMenuManager.FunderMenu.MenuDetails.NextFunder ();
 		} else {

@@ -30,7 +30,7 @@ public class NewGameButtonFM : MonoBehaviour, IPointerClickHandler
 		
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
 
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         // A confirm dialog guards against overwriting an existing save.
         if (SaveGameManager.HasSaveGame)

@@ -30,7 +30,7 @@ public class OKButtonSpeech : MonoBehaviour, IPointerClickHandler {
 
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		
 		// A finished speech returns home; a waiting one moves to its next line; any other state
 		// does nothing.

@@ -22,7 +22,7 @@ public class SendButtonBribe : MonoBehaviour, IPointerClickHandler
     {
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
         // The send runs after a 0.17 s delay; the lock is released only after it completes.
-        yield return new WaitForSeconds(0.17f);
+        yield return new WaitForSeconds(StatePlayer.ButtonFlashInterval);
         StatePlayer.MainMenuManager.BribeSelectedFunder();
         _clicked = false;
     }

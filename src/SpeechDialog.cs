@@ -103,7 +103,7 @@ public class SpeechDialog:MonoBehaviour {
 		// Closes only once the chain has ended. A call while Playing or Waiting is ignored.
 		if (State == DialogState.Finished) {
 			StopAllCoroutines ();
-			StatePlayer.MusicManager.SetBGMVolume (1f);
+			StatePlayer.MusicManager.SetBGMVolume (MusicManager.BGMDefaultVolume);
 			StartCoroutine ("close");
 		}
 	}

@@ -42,7 +42,7 @@ public class StartMissionButton : MonoBehaviour,  IPointerClickHandler
         else 
         {
             // The flag is only cleared on this branch, because the other one leaves the scene.
-            yield return new WaitForSeconds(.3f);
+            yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
             StatePlayer.MainMenuManager.OpenDialogBox(DialogBoxType.NoSelectedAgent);
         }
 

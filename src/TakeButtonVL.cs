@@ -27,7 +27,7 @@ public class TakeButtonVL : MonoBehaviour, IPointerClickHandler
         _clicked = true;
 
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-        yield return new WaitForSeconds(.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
         //Check if player has enough money
         if (PlayerData.Money >= StatePlayer.MainMenuManager.VacationMenu.MenuList.SelectedData.Cost || StatePlayer.MainMenuManager.VacationMenu.MenuList.SelectedData.Cost <= 0)

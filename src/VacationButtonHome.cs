@@ -86,7 +86,7 @@ public class VacationButtonHome : MonoBehaviour,
 	{
 		_clicked = true;
 		StatePlayer.MusicManager.PlaySFX(SFXType.Button);
-		yield return new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 		StatePlayer.MainMenuManager.OpenVacationMenu();
 		_clicked = false;
 	}

@@ -25,7 +25,7 @@ public class YesButtonCB : MonoBehaviour, IPointerClickHandler
         _clicked = true;
         StatePlayer.MusicManager.PlaySFX(SFXType.Button);
         // The purchase runs only after the 0.3 s delay and only once per click.
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
         StatePlayer.MainMenuManager.BuySelectedItem();
         _clicked = false;
     }
