@@ -347,7 +347,7 @@ public class AgencyTests
     {
         Play play = AtHome(() =>
         {
-            PlayerData.TutorialData[5].Status = TutorialDataStatus.Unplayed;
+            PlayerData.TutorialData[TutorialManager.FunderID].Status = TutorialDataStatus.Unplayed;
             PlayerData.MainMissionManager.NextMission();
         });
         play.Do("tap", "wait 1", "click Tutorial/TutorialCanvas/Funds", "wait 2");

@@ -41,7 +41,7 @@ public class FrontMenuTests
     public void NewGameOverSaveWithTutorialsStartsThemAfresh()
     {
         Play play = WithSave();
-        PlayerData.TutorialData[0].Status = TutorialDataStatus.Played;
+        PlayerData.TutorialData[TutorialManager.FirstID].Status = TutorialDataStatus.Played;
         SaveGameManager.SaveTutorialData();
         play.Do("click FrontMenu/Front/NewGame");
         Assert.Contains("previous game will be replaced", play.Screen);

@@ -313,6 +313,6 @@ public class StoryTests
         play.Do("wait 42");
         Assert.Equal("PrototypeMenu", Engine.SceneName);
         Assert.Contains("MISSION COMPLETE", play.Screen);
-        Assert.Equal(1, PlayerData.AchievementManager.Achievements[22].CurrentProgress);
+        Assert.Equal(1, PlayerData.AchievementManager.Achievements[AchID.WhatsNext].CurrentProgress);
     }
 }
