@@ -15,8 +15,7 @@ public class FunderList : ScriptableObject
 
         foreach (FunderBehaviour f in Funders) 
         {
-            FunderData data = new FunderData();
-            data = f.Data.Clone();
+            FunderData data = f.Data.Clone();
             data.Name = f.name;
             data.Description = f.Description;
             // Each funder object needs a SpriteRenderer, or this line throws.

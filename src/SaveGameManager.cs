@@ -357,8 +357,7 @@ public static class SaveGameManager {
 		List<AgentData> agentData = new List<AgentData>();
 		try{
 			if(PlayerPrefs.HasKey(key)){
-				var doc = new XDocument();
-				doc = XDocument.Parse(PlayerPrefs.GetString(key));
+				var doc = XDocument.Parse(PlayerPrefs.GetString(key));
 				using (XmlReader xmlReader = doc.CreateReader()){
 					// This placeholder gets replaced at every <agent> start tag. Items are
 					// attached to whichever agent element was opened last.
@@ -489,8 +488,7 @@ public static class SaveGameManager {
 			// current catalog are skipped.
 			if (!PlayerPrefs.HasKey("itemdata")) ResetItemData();
 
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("itemdata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("itemdata"));
 			using (XmlReader xmlReader = doc.CreateReader()) {
 				while (xmlReader.Read()) {
 					if (xmlReader.Name == "item" && xmlReader.NodeType == XmlNodeType.Element) {
@@ -546,8 +544,7 @@ public static class SaveGameManager {
 			// FunderData list. Unknown ids are ignored.
 			if (!PlayerPrefs.HasKey("funderdata")) ResetFunderData();
 
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("funderdata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("funderdata"));
 			using (XmlReader xmlReader = doc.CreateReader()) {
 				while (xmlReader.Read()) {
 					if (xmlReader.Name == "funder" && xmlReader.NodeType == XmlNodeType.Element) {
@@ -625,8 +622,7 @@ public static class SaveGameManager {
 			// code below then parses the same string again and rebuilds the list a second time.
 			if (!PlayerPrefs.HasKey("missiondata")) ResetMissionData();
 
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("missiondata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("missiondata"));
 			// Unlike the other lists, missions are rebuilt entirely from the save rather than
 			// patched onto defaults.
 			PlayerData.MissionData = new List<MissionData>();
@@ -729,8 +725,7 @@ public static class SaveGameManager {
 			// Vacations follow the item pattern: statuses overlay the VacationList defaults by id.
 			if (!PlayerPrefs.HasKey("vacationdata")) ResetVacationData();
 
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("vacationdata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("vacationdata"));
 			using (XmlReader xmlReader = doc.CreateReader()) {
 				while (xmlReader.Read()) {
 					if (xmlReader.Name == "vacation" && xmlReader.NodeType == XmlNodeType.Element) {
@@ -784,8 +779,7 @@ public static class SaveGameManager {
 			// list by id.
 			if (!PlayerPrefs.HasKey("tutorialdata")) ResetTutorialData();
 
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("tutorialdata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("tutorialdata"));
 			using (XmlReader xmlReader = doc.CreateReader()) {
 				while (xmlReader.Read()) {
 					if (xmlReader.Name == "tutorial" && xmlReader.NodeType == XmlNodeType.Element) {
@@ -837,8 +831,7 @@ public static class SaveGameManager {
 		try {
 			if (!PlayerPrefs.HasKey("achievementdata")) ResetAchievement();
 			
-			var doc = new XDocument();
-			doc = XDocument.Parse(PlayerPrefs.GetString("achievementdata"));
+			var doc = XDocument.Parse(PlayerPrefs.GetString("achievementdata"));
 			using (XmlReader xmlReader = doc.CreateReader()) {
 				while (xmlReader.Read()) {
 					if (xmlReader.Name == "achievement" && xmlReader.NodeType == XmlNodeType.Element) {

@@ -15,8 +15,7 @@ public class VacationList : ScriptableObject
 
         foreach (VacationBehaviour v in Vacations) 
         {
-            VacationData data       = new VacationData();
-            data                    = v.Data.Clone();
+            VacationData data       = v.Data.Clone();
             data.Name               = v.name;
             data.Sprite             = v.GetComponent<SpriteRenderer>().sprite;
             result.Add(data);
