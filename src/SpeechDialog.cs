@@ -49,7 +49,7 @@ public class SpeechDialog:MonoBehaviour {
 		setPotrait (_curspeech.Potrait);
 		gameObject.SetActive (true);
 		// Music is lowered to 0.2 while the dialog is open, and Close sets it back to 1.
-		StatePlayer.MusicManager.SetBGMVolume (0.2f);
+		StatePlayer.MusicManager.SetBGMVolume (MusicManager.BGMTextVolume);
 		StartCoroutine ("show");
 	}
 	IEnumerator show () {
