@@ -213,9 +213,9 @@ public class DialogMissionComplete : MonoBehaviour {
 		//25% success a hard mission
 		if (StatePlayer.BattleReport.IsMissionSucceed && !StatePlayer.IsMainMission &&
 		    PlayerData.AchievementManager.Achievements[AchID.Creed].Status == AchievementStatus.NotYetStarted) {
-			MissionStatType currentmission = 
+			MissionStatType missionType = 
 				MissionUtility.GetMissionFromList(PlayerData.MissionData[StatePlayer.SelectedMission].ID).MissionType;
-			if (currentmission == MissionStatType.Lethality) {
+			if (missionType == MissionStatType.Lethality) {
 				
 				PlayerData.AchievementManager.Achievements[AchID.Creed].CurrentProgress++;
 				SaveGameManager.SaveAchievement();

@@ -516,9 +516,9 @@ public class MissionUtility
 		// Get Tag Position
 		int cTag1 				= getSpecialTagIndex(mission, "[country1]");
 		int cTag2 				= getSpecialTagIndex(mission, "[country2]");
-		int codeName			= getSpecialTagIndex(mission, "[codename]");
-		int maleName			= getSpecialTagIndex(mission, "[malename]");
-		int femaleName			= getSpecialTagIndex(mission, "[femalename]");    
+		int codeNameTag			= getSpecialTagIndex(mission, "[codename]");
+		int maleNameTag			= getSpecialTagIndex(mission, "[malename]");
+		int femaleNameTag			= getSpecialTagIndex(mission, "[femalename]");    
 		int cityTag 			= getSpecialTagIndex(mission, "[city]");
 	
 		// A copy, so removing a chosen country does not touch the shared name list.
@@ -555,7 +555,7 @@ public class MissionUtility
 			countries.RemoveAt(randomRange);
 		}
 
-		if(codeName >= 0 && PlayerData.NameList.CodeNames.Count > 0)
+		if(codeNameTag >= 0 && PlayerData.NameList.CodeNames.Count > 0)
 		{
 			randomRange 		= Random.Range(0,PlayerData.NameList.CodeNames.Count);
 			swapper 			= new SpecialTag();
@@ -564,7 +564,7 @@ public class MissionUtility
 			data.SpecialTags.Add(swapper);
 		}
 
-		if(maleName >= 0 && PlayerData.NameList.MaleFirstNames.Count > 0)
+		if(maleNameTag >= 0 && PlayerData.NameList.MaleFirstNames.Count > 0)
 		{
 			randomRange 		= Random.Range(0,PlayerData.NameList.MaleFirstNames.Count);
 			swapper 			= new SpecialTag();
@@ -573,7 +573,7 @@ public class MissionUtility
 			data.SpecialTags.Add(swapper);
 		}
 
-		if(femaleName >= 0 && PlayerData.NameList.FemaleFirstNames.Count > 0)
+		if(femaleNameTag >= 0 && PlayerData.NameList.FemaleFirstNames.Count > 0)
 		{
 			randomRange 		= Random.Range(0,PlayerData.NameList.FemaleFirstNames.Count);
 			swapper 			= new SpecialTag();

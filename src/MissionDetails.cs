@@ -128,14 +128,14 @@ public class MissionDetails : MonoBehaviour
     /// </summary>
     public void InitAgentSlots()
     {
-        bool running = false;
+        bool hasAgent = false;
         for (int i = 0; i < AgentSlots.Count; i++)
         {
             if (i < StatePlayer.SelectedAgents.Count)
             {
                 AgentSlots[i].SetAgent(StatePlayer.SelectedAgents[i]);
                 if (StatePlayer.SelectedAgents[i] >= 0)
-                    running = true;
+                    hasAgent = true;
             }
             else
             {
@@ -150,7 +150,7 @@ public class MissionDetails : MonoBehaviour
             this.ButtonClearAgent.gameObject.SetActive(false);
 
         //Show survival chance
-        if (running)
+        if (hasAgent)
             initSurvivalChance();
         else
             resetSurvivalChance();

@@ -70,8 +70,8 @@ public class MissionListII : ScriptableObject
     /// </summary>
     public void Initialize()
     {
-        List<NodeMaker.Model.Mission> MissionData;
-        MissionData = NodeMaker.Model.MissionImporter.GetMissionData(MissionSource.text);
+        List<NodeMaker.Model.Mission> missions;
+        missions = NodeMaker.Model.MissionImporter.GetMissionData(MissionSource.text);
 
         MissionTypes = new List<string>();
         MissionNames = new List<string>();
@@ -83,7 +83,7 @@ public class MissionListII : ScriptableObject
         LethalityMissions = new List<NodeMaker.Model.Mission>();
 
         int missionIndex = 0;
-        foreach (var M in MissionData)
+        foreach (var M in missions)
         {
             // The id is the mission's position in parsed order and replaces any id from the
             // source, so AllMissions[id] is that mission.

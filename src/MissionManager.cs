@@ -322,7 +322,7 @@ public class MissionManager : MonoBehaviour {
 		checkFunderNode(funderNode);
 	}
 	protected void checkFunderNode(FunderNodeIII funderNode){
-		bool rollsuccess=false;
+		bool isFulfilled=false;
 		foreach(ButtonChoice child in MissionButtons){
 			child.Set((SplitNodeIII)null);
 		}
@@ -332,15 +332,15 @@ public class MissionManager : MonoBehaviour {
 		if(fd!=null){
 			switch(funderNode.Condition){
 			case FunderAffectionCondition.LessThan:
-				rollsuccess=(fd.Affection<funderNode.Affection)?true:false;
+				isFulfilled=(fd.Affection<funderNode.Affection)?true:false;
 				break;
 			case FunderAffectionCondition.MoreThan:
-				rollsuccess=(fd.Affection>funderNode.Affection)?true:false;
+				isFulfilled=(fd.Affection>funderNode.Affection)?true:false;
 				break;
 			}
 		}
 		_currentnodes= new List<BaseNodeIII>();
-		if(rollsuccess){
+		if(isFulfilled){
 			_currentnodes.Add(funderNode.FulfilledAct);
 		}else{
 			_currentnodes.Add(funderNode.UnfulfilledAct);
@@ -436,14 +436,14 @@ public class MissionManager : MonoBehaviour {
 		return isplaying;
 	}
 	protected List<int> getActiveAgentID(){
-		List<int> id= new List<int>();
+		List<int> ids= new List<int>();
 		for(int i=0;i<Agents.Count;i++){
 			// This relies on the AgentState order: every state above Die counts as alive.
 			if(Agents[i].State>AgentState.Die){
-				id.Add(i);
+				ids.Add(i);
 			}
 		}
-		return id;
+		return ids;
 	}
 	protected int getAgentIDWithSmallestStat(AgentStatType statType){
 		int id=-1;
@@ -458,29 +458,29 @@ public class MissionManager : MonoBehaviour {
 				int smallid=0;
 				for(int i=1;i<agents.Count;i++){
 					int small= agents[smallid];
-					int big=agents[i];
+					int candidate=agents[i];
 					int smallerstat=0;
-					int biggerstat=0;
+					int candidatestat=0;
 					switch(statType){
 					case AgentStatType.Brain:
 						smallerstat=Agents[small].Data.Stat.Brain;
-						biggerstat=Agents[big].Data.Stat.Brain;
+						candidatestat=Agents[candidate].Data.Stat.Brain;
 						break;
 					case AgentStatType.Charm:
 						smallerstat=Agents[small].Data.Stat.Charm;
-						biggerstat=Agents[big].Data.Stat.Charm;
+						candidatestat=Agents[candidate].Data.Stat.Charm;
 						break;
 					case AgentStatType.Lethality:
 						smallerstat=Agents[small].Data.Stat.Lethality;
-						biggerstat=Agents[big].Data.Stat.Lethality;
+						candidatestat=Agents[candidate].Data.Stat.Lethality;
 						break;
 					case AgentStatType.Stealth:
 						smallerstat=Agents[small].Data.Stat.Stealth;
-						biggerstat=Agents[big].Data.Stat.Stealth;
+						candidatestat=Agents[candidate].Data.Stat.Stealth;
 						break;
 		
 					}
-					if(biggerstat<smallerstat){
+					if(candidatestat<smallerstat){
 						smallid=i;
 					}
 				}
