@@ -631,8 +631,7 @@ public class MissionManager : MonoBehaviour {
 	}
 	private IEnumerator missionsuccess(){
 		State=MissionState.None;
-		string winmessage="Mission success";
-		MissionLog.Play(winmessage);
+		MissionLog.Play("Mission success");
 		MissionProgressbar.EndNode();
 		while(MissionLog.IsPlaying){
 			yield return new WaitForEndOfFrame();
@@ -649,8 +648,7 @@ public class MissionManager : MonoBehaviour {
 	}
 	private IEnumerator missionfailed(){
 		State=MissionState.None;
-		string message="Mission failed";
-		MissionLog.Play(message);
+		MissionLog.Play("Mission failed");
 		MissionProgressbar.EndNode();
 		while(MissionLog.IsPlaying){
 			yield return new WaitForEndOfFrame();
