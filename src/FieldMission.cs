@@ -603,7 +603,7 @@ public class MissionUtility
 	{
 		float difficulty		= 0f;
 
-		// Level 1 gives 1.0 times MLevelToDifficulties, level 2 gives 2.5 times, and level 3 gives
+		// Level 1 gives 1.0 times MLevelToDifficulties, level 2 gives 2.25 times, and level 3 gives
 		// 4.92 times.
 		if(missionLevel <= 2)
 		{

@@ -27,7 +27,7 @@ public class OKButtonInputName : MonoBehaviour, IPointerClickHandler
 
         yield return new WaitForSeconds(StatePlayer.ButtonGlitchInterval);
 
-        // Achievement index 2 advances only while it is still locked; the progress is saved and
+        // FirstStep advances only while it is still locked; the progress is saved and
         // the notification shown at once.
         if (PlayerData.AchievementManager.Achievements[AchID.FirstStep].Status == AchievementStatus.Locked)
         {
