@@ -124,23 +124,23 @@ public class FunderDetailsMenu:MonoBehaviour {
 		return null;
 	}
 	void setColor (FunderData funder) {
-		Color coll = Color.white;
+		Color color = Color.white;
 		if (funder.Affection >= funder.AllyPoint.AffectionValue) {
-			coll = PlayerData.ColorPreset.FunderAllyColor;
+			color = PlayerData.ColorPreset.FunderAllyColor;
 		} else if (funder.Affection >= funder.AssociatePoint.AffectionValue) {
-			coll = PlayerData.ColorPreset.FunderAssociateColor;
+			color = PlayerData.ColorPreset.FunderAssociateColor;
 		} else if (funder.Affection >= funder.AcquaintancePoint.AffectionValue) {
-			coll = PlayerData.ColorPreset.FunderAcquaintanceColor;
+			color = PlayerData.ColorPreset.FunderAcquaintanceColor;
 		} else if (funder.Affection >= funder.NeutralPoint.AffectionValue) {
-			coll = PlayerData.ColorPreset.FunderNeutralColor;
+			color = PlayerData.ColorPreset.FunderNeutralColor;
 		} else {
 			// Below the Neutral threshold, markers and the label use the hostile color, which the
 			// bar fill never sets.
-			coll = PlayerData.ColorPreset.FunderHostileColor;
+			color = PlayerData.ColorPreset.FunderHostileColor;
 		}
-		AffectionBar.PrevMarker.GetComponent<Image> ().color = coll;
-		AffectionBar.NextMarker.GetComponent<Image> ().color = coll;
-		AffectionName.color = coll;
+		AffectionBar.PrevMarker.GetComponent<Image> ().color = color;
+		AffectionBar.NextMarker.GetComponent<Image> ().color = color;
+		AffectionName.color = color;
 	}
 	public void Show () {
 		if (_animator == null) {

@@ -32,12 +32,12 @@ public static class HeatPunishmentUtility {
 		for(int i = 0; i < punishment.DeathPenalty; i++){
 			// Each death picks a random remaining agent and removes it, so the same agent is never
 			// named twice.
-			int nameIndex = Random.Range(0, PlayerData.PlayerAgent.Count);
+			int agentIndex = Random.Range(0, PlayerData.PlayerAgent.Count);
 			if(i > 0){
 				result += ", ";
 			}
-			result += "Agent " + PlayerData.PlayerAgent[nameIndex].FirstName;
-			PlayerData.PlayerAgent.RemoveAt(nameIndex);
+			result += "Agent " + PlayerData.PlayerAgent[agentIndex].FirstName;
+			PlayerData.PlayerAgent.RemoveAt(agentIndex);
 		}
 		if(punishment.DeathPenalty == 1){
 			result += " has died in all the chaos!";

@@ -70,11 +70,11 @@ public class UnlockedVacation : MonoBehaviour
     VacationData getVacationData(int id)
     {
         VacationData vacation = null;
-        foreach (VacationData item in PlayerData.VacationData)
+        foreach (VacationData v in PlayerData.VacationData)
         {
-            if (item.ID == id)
+            if (v.ID == id)
             {
-                vacation = item;
+                vacation = v;
                 break;
             }
         }
