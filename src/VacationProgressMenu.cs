@@ -70,7 +70,7 @@ public class VacationProgressMenu : MonoBehaviour {
             float hfstart = StatePlayer.MainMenuManager.VacationMenu.HeatBar.FillBar.localScale.x;
             // Target is measured from the unchanged PlayerData.Heat, since heat is only lowered
             // after the loop, so week i shows i shares removed.
-            float hfend = (PlayerData.Heat - (heatfract * i)) / (float)PlayerData.MaxHeat;
+            float hfend = (PlayerData.Heat - (heatfract * i)) / PlayerData.MaxHeat;
             hfend = Mathf.Clamp01(hfend);
 
             //Animate
