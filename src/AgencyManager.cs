@@ -15,9 +15,7 @@ public class AgencyManager
 
         AgencyLevels = new List<AgencyLevel>();
         AgencyData data = Resources.Load<AgencyData>("AgencyData");
-        List<AgencyLevel> source = data.AgencyLevels;
-
-        foreach (AgencyLevel level in source)
+        foreach (AgencyLevel level in data.AgencyLevels)
         {
             AgencyLevels.Add(level.Clone());
         }

@@ -77,7 +77,7 @@ public class FunderData {
 	/// </summary>
 	private string getRandomizeDialog(bool isUp){
 		string text = string.Empty;
-		List<string> usedList = new List<string>();
+		List<string> usedList;
 
 		if(isUp){
 			usedList = this.AffectionUpDialogs;

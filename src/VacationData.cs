@@ -31,7 +31,7 @@ public class VacationData
 	/// </summary>
 	public VacationData Clone()
 	{
-		var newone = new VacationData
+		return new VacationData
 		{
 			ID = this.ID,
 			Cost = this.Cost,
@@ -41,7 +41,5 @@ public class VacationData
 			Name = this.Name,
 			Sprite = this.Sprite
 		};
-		
-		return newone;
 	}
 }
