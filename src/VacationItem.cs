@@ -72,7 +72,7 @@ public class VacationItem : MonoBehaviour, IPointerDownHandler, IPointerClickHan
             }
         }
 
-        //Setting Up HeadBar
+        //Setting Up HeatBar
         Vector3 localscale = StatePlayer.MainMenuManager.VacationMenu.HeatBar.FillBar.localScale;
         // Fill shows heat after the vacation, for example heat 80, vacation heat 30, max 100 gives
         // 0.5; clamped so a reduction larger than current heat shows an empty bar.
