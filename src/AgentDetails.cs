@@ -209,19 +209,19 @@ public class AgentDetails : MonoBehaviour
 
     private void refreshItem()
     {
-        // Check for item inventory cap here
-        bool inventorycap = State == AgentDetailsState.Applicants ? false : true;
+        // An applicant's item slots ignore taps; other agents' slots open the shop.
+        bool slotsEnabled = State == AgentDetailsState.Applicants ? false : true;
 
         for (int i = 0; i < AgentItems.Count; i++)
         {
             if (i < AgentList[Selected].Items.Count)
             {
-                AgentItems[i].SetItem(AgentList[Selected].Items[i], i, inventorycap);
+                AgentItems[i].SetItem(AgentList[Selected].Items[i], i, slotsEnabled);
             }
             else
             {
                 // Empty slots get a null item and index -1.
-                AgentItems[i].SetItem(null, -1, inventorycap);
+                AgentItems[i].SetItem(null, -1, slotsEnabled);
             }
         }
     }

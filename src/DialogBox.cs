@@ -43,18 +43,18 @@ public class DialogBox : MonoBehaviour
                 // Empty string means the selected slot holds nothing, so the plain buy message is
                 // used instead of the replace message.
                 var itemold = getCurrentItemName();
-                var itemcolor = PlayerData.ColorPreset.SurroundWithColor(StatePlayer.MainMenuManager.CanvasDialog.DialogShop.SelectedData.Name, StatePlayer.MainMenuManager.CanvasDialog.DialogShop.SelectedData.BuffType);
+                var itemnew = PlayerData.ColorPreset.SurroundWithColor(StatePlayer.MainMenuManager.CanvasDialog.DialogShop.SelectedData.Name, StatePlayer.MainMenuManager.CanvasDialog.DialogShop.SelectedData.BuffType);
                 var itemprice = PlayerData.ColorPreset.SurroundWithMoneyColor("$" + StatePlayer.MainMenuManager.CanvasDialog.DialogShop.SelectedData.Price);
 
                 print("|" + itemold + "|");
 
                 if (itemold != null && itemold != string.Empty)
                 {
-                    Message.text = "Are you sure want to replace " + itemold + " with " + itemcolor + " for " + itemprice + " ?" + "\n\n" + "[current item will be destroyed]";
+                    Message.text = "Are you sure want to replace " + itemold + " with " + itemnew + " for " + itemprice + " ?" + "\n\n" + "[current item will be destroyed]";
                 }
                 else
                 {
-                    Message.text = "Are you sure want to buy " + itemcolor + " for " + itemprice + " ?";
+                    Message.text = "Are you sure want to buy " + itemnew + " for " + itemprice + " ?";
                 }
 
                 ContentConfirmBuy.gameObject.SetActive(true);
