@@ -54,7 +54,7 @@ public class WarningBehaviour : MonoBehaviour, IPointerClickHandler
 				}
 				else if(PlayerData.GameOverCount <= 0)
 				{
-					PlayerData.GameOverCount = 1;
+					PlayerData.GameOverCount = StatePlayer.FirstGameOverWarning;
 				}
 			}
 
