@@ -23,8 +23,7 @@ public class AgentListContent : MonoBehaviour
         // old rows stay in the scene.
         Items = new List<AgentListItem>();
 
-        List<AgentData> agents = PlayerData.PlayerAgent;
-        foreach (AgentData agent in agents)
+        foreach (AgentData agent in PlayerData.PlayerAgent)
         {
             AgentListItem tmp = Instantiate(TItem);
             tmp.transform.SetParent(transform);
