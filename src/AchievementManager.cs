@@ -72,12 +72,10 @@ public class AchievementManager
             case AchID.TheDictator:
                 // The target is this funder's AllyPoint.AffectionValue, truncated to int. If
                 // funder 10 is absent it is 0, so the achievement counts as complete at once.
-                int funder10 = 10;
-                maxProgress = getFunderAllyPoint(funder10);
+                maxProgress = getFunderAllyPoint(10);
                 break;
             case AchID.TooBigToFail:
-                int funder11 = 11;
-                maxProgress = getFunderAllyPoint(funder11);
+                maxProgress = getFunderAllyPoint(11);
                 break;
             case AchID.BusyYear:
                 maxProgress = 100;

@@ -458,8 +458,7 @@ public static class SaveGameManager {
 		// agents reach PlayerData only through saveAgentData followed by a load.
 		agentData = new List<AgentData>();
 		for (int i = 0; i < agentCount; i++) {
-			AgentData data = AgentUtility.RandomizeAgentData();
-			agentData.Add(data);
+			agentData.Add(AgentUtility.RandomizeAgentData());
 		}
 		saveAgentData(agentData, key);
 	}
