@@ -37,12 +37,12 @@ public class RateManager {
 
 		// The package name of the running activity is appended to the base URI, so both links
 		// point to this app's own listing.
-		AndroidJavaObject uriString = androidUri.CallStatic<AndroidJavaObject>("parse", uri+packageName);
+		AndroidJavaObject uriObject = androidUri.CallStatic<AndroidJavaObject>("parse", uri+packageName);
 
 		AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 
 		AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", 
-			intentClass.GetStatic<string>("ACTION_VIEW"), uriString);
+			intentClass.GetStatic<string>("ACTION_VIEW"), uriObject);
 		context.Call("startActivity", intentObject);
 	}
 
