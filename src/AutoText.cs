@@ -15,7 +15,7 @@ public class AutoText : MonoBehaviour
     public Scrollbar Scrollbar;
     public AutoScrollbarArea ScrollbarArea;
     public float LineInterval = 1f; // seconds before typing new line
-    public float WordInterval = .1f; // seconds before new word
+    public float WordInterval = .1f; // seconds after each typed character
 
     public bool IsPlaying;
     public bool IsTouched;

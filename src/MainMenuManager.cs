@@ -333,7 +333,7 @@ public class MainMenuManager : MonoBehaviour {
 		State = MainMenuState.None;
 		Warning.Show();
 
-		// Achievement 14 gains one point for each time the full heat warning is shown.
+		// PublicEnemy gains one point for each time the full heat warning is shown.
 		if(PlayerData.AchievementManager.Achievements[AchID.PublicEnemy].Status == AchievementStatus.NotAchieved) {
 			PlayerData.AchievementManager.Achievements[AchID.PublicEnemy].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
@@ -453,8 +453,8 @@ public class MainMenuManager : MonoBehaviour {
 			MissionMenu.Details.Show();
 			yield return new WaitForSeconds(0.9f);
 		} else if(prevstate == MainMenuState.AgentList && AgentList.State == AgentListItemType.SendMission) {
-			// Tutorial 2 only plays after tutorial 1 and when the agent selection step is first
-			// reached.
+			// The third tutorial only plays after the second and when the agent selection step is
+			// first reached.
 			if(PlayerData.TutorialData[TutorialManager.SecondID].Status == TutorialDataStatus.Played &&
 			   PlayerData.TutorialData[TutorialManager.ThirdID].Status == TutorialDataStatus.None) {
 				PlayTutorial(TutorialManager.ThirdID);
@@ -672,7 +672,7 @@ public class MainMenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The fire coroutine starts first. Achievement 7 is counted right away, before the agent is
+	/// The fire coroutine starts first. GetTrumped is counted right away, before the agent is
 	/// actually removed.
 	/// </summary>
 	public void FireSelectedAgent() {
@@ -890,7 +890,7 @@ public class MainMenuManager : MonoBehaviour {
 			StatePlayer.AchievementNotification.ShowAchievements();
 		}
 
-		// Achievement 3 only counts the vacation with ID 15.
+		// In80Days only counts the vacation with ID 15.
 		if(PlayerData.AchievementManager.Achievements[AchID.In80Days].Status == AchievementStatus.NotAchieved && StatePlayer.MainMenuManager.VacationMenu.MenuList.SelectedData.ID == 15) {
 			PlayerData.AchievementManager.Achievements[AchID.In80Days].CurrentProgress += 1;
 			SaveGameManager.SaveAchievement();
@@ -1025,7 +1025,7 @@ public class MainMenuManager : MonoBehaviour {
 
 	/// <summary>
 	/// StopAllCoroutines cancels any running transition, including the home coroutine that called
-	/// this, so nothing else changes state afterwards. Achievement 6 counts game overs.
+	/// this, so nothing else changes state afterwards. RepoMan counts game overs.
 	/// </summary>
 	public void ShowGameOverMenu() {
 		StopAllCoroutines();

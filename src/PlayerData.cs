@@ -238,7 +238,7 @@ public static class PlayerData {
 
 	/// <summary>
 	/// Advances the calendar by one week, rolling week 52 over to week 1 of the next year, then
-	/// updates the losing streak, achievement 9 progress and the week-mission counter.
+	/// updates the losing streak, UpsideDown achievement progress and the week-mission counter.
 	/// </summary>
 	public static void AddWeek() {
 		Week++;
